@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Scrolls the material's main texture vertically; u is not used.
+/// </summary>
+public class UVanimation : MonoBehaviour {
+	public float t;
+	public Material mat;
+	public float u=-0.002f, v=-0.005f;
+	public float scale = 1.0f;
+	
+	
+	private Vector2 os=new Vector2(0 , 0);
+	
+	void Update () {
+		t+=Time.deltaTime;
+		// Offset moves by v*scale per frame at 60 fps, so a hitch does not speed it up; -0.005
+		// gives -0.3 per second.
+		if(t>0.01) {
+			os=new Vector2( os.x,os.y + (v*scale *Time.deltaTime*60));
+			mat.SetTextureOffset("_MainTex", os);
+		
+			t=0;
+		}
+	}
+}
