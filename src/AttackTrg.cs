@@ -47,7 +47,7 @@ public class AttackTrg : MonoBehaviour {
 
         if (this.gameObject.tag.CompareTo("Hum") == 0)
         {
-            gameObject.transform.parent.gameObject.GetComponent<HumAI>().isShoot = true;
+            gameObject.transform.parent.gameObject.GetComponent<_npc>().isShoot = true;
             if (other.tag.CompareTo("Transport") == 0)     // 상대편이 속력체이고
             {
                 gameObject.transform.parent.gameObject.GetComponent<BulletFlower>()._transport = other.gameObject.transform;
@@ -103,7 +103,7 @@ public class AttackTrg : MonoBehaviour {
 
         if (this.gameObject.tag.CompareTo("Hum") == 0)
         {
-            gameObject.transform.parent.gameObject.GetComponent<HumAI>().isShoot = false;
+            gameObject.transform.parent.gameObject.GetComponent<_npc>().isShoot = false;
             if (other.tag.CompareTo("Transport") == 0)     // 상대편이 속력체이고
             {
                 gameObject.transform.parent.gameObject.GetComponent<BulletFlower>()._transport = null;

@@ -13,7 +13,7 @@ public class AwakeTrg : MonoBehaviour {
         }
         if (this.gameObject.tag.CompareTo("Hum") == 0)
         {
-            gameObject.transform.parent.gameObject.GetComponent<HumAI>().my_npc_state = Enum_npc_state.npc_partol;
+            gameObject.transform.parent.gameObject.GetComponent<_npc>().my_npc_state = Enum_npc_state.npc_partol;
         }
     }
 
@@ -28,7 +28,7 @@ public class AwakeTrg : MonoBehaviour {
         }
         if (this.gameObject.tag.CompareTo("Hum") == 0)
         {
-            gameObject.transform.parent.gameObject.GetComponent<HumAI>().my_npc_state = Enum_npc_state.npc_sleep;
+            gameObject.transform.parent.gameObject.GetComponent<_npc>().my_npc_state = Enum_npc_state.npc_sleep;
         }
     }
 }

@@ -36,7 +36,7 @@ public class FriedAI : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (friend.play_friender_state == Enum_Play_Friender_State.null_play)
+        if (friend.play_friender_state == Enum_npc_state.npc_sleep)
             return;
         
         // This runs before the switch each frame and always overwrites npc_move, so the Stop set

@@ -29,6 +29,7 @@ public class hostage : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        showArrow();
     }
 
 

@@ -9,7 +9,7 @@ public class Setting : MonoBehaviour
     public UISprite[] lang;
     public UISprite[] qualityOption;
     public UISlider[] musicSlider;
-    public LangSwitcher[] switcher;
+    public LangBel[] switcher;
 
     void Awake() 
     {

@@ -18,7 +18,7 @@ public class WarningTrg : MonoBehaviour
             }
             if (this.gameObject.tag.CompareTo("Hum") == 0)
             {
-                transform.parent.gameObject.GetComponent<HumAI>().my_npc_state = Enum_npc_state.npc_gotoplayer;
+                transform.parent.gameObject.GetComponent<_npc>().my_npc_state = Enum_npc_state.npc_gotoplayer;
             }
         }
     }
@@ -39,7 +39,7 @@ public class WarningTrg : MonoBehaviour
             }
             if (this.gameObject.tag.CompareTo("Hum") == 0)
             {
-                transform.parent.gameObject.GetComponent<HumAI>().my_npc_state = Enum_npc_state.npc_partol;
+                transform.parent.gameObject.GetComponent<_npc>().my_npc_state = Enum_npc_state.npc_partol;
             }
         }
     }

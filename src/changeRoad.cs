@@ -15,7 +15,7 @@ public class changeRoad : MonoBehaviour {
 
 		if(other.tag == "Hum")
 		{
-			other.GetComponent<HumAI>().change = true;
+			other.GetComponent<_npc>().change = true;
 		}
 	}
 }

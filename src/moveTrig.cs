@@ -40,19 +40,19 @@ public class moveTrig : MonoBehaviour {
 			switch(npc_Direction_Trigger)
 			{
 				case Enum_AI_Trigger.Front_Trigger:
-					transform.parent.gameObject.GetComponent<HumAIs>().direction[0]=true;
+					transform.parent.gameObject.GetComponent<npc_ai>().direction[0]=true;
 					break;
 				case Enum_AI_Trigger.Left_Trigger:
-					transform.parent.gameObject.GetComponent<HumAIs>().direction[1]=true;
+					transform.parent.gameObject.GetComponent<npc_ai>().direction[1]=true;
 					break;
 				case Enum_AI_Trigger.Right_Trigger:
-					transform.parent.gameObject.GetComponent<HumAIs>().direction[2]=true;
+					transform.parent.gameObject.GetComponent<npc_ai>().direction[2]=true;
 					break;
 				case Enum_AI_Trigger.Left_front_Trigger:
-					transform.parent.gameObject.GetComponent<HumAIs>().direction[3]=true;
+					transform.parent.gameObject.GetComponent<npc_ai>().direction[3]=true;
 					break;
 				case Enum_AI_Trigger.Right_front_Trigger:
-					transform.parent.gameObject.GetComponent<HumAIs>().direction[4]=true;
+					transform.parent.gameObject.GetComponent<npc_ai>().direction[4]=true;
 					break;
 			}
 		}else if(gameObject.tag.CompareTo("PT")==0){
@@ -103,19 +103,19 @@ public class moveTrig : MonoBehaviour {
 		switch(npc_Direction_Trigger)
 			{
 				case Enum_AI_Trigger.Front_Trigger:
-					transform.parent.gameObject.GetComponent<HumAIs>().direction[0]=false;
+					transform.parent.gameObject.GetComponent<npc_ai>().direction[0]=false;
 					break;
 				case Enum_AI_Trigger.Left_Trigger:
-					transform.parent.gameObject.GetComponent<HumAIs>().direction[1]=false;
+					transform.parent.gameObject.GetComponent<npc_ai>().direction[1]=false;
 					break;
 				case Enum_AI_Trigger.Right_Trigger:
-					transform.parent.gameObject.GetComponent<HumAIs>().direction[2]=false;
+					transform.parent.gameObject.GetComponent<npc_ai>().direction[2]=false;
 					break;
 				case Enum_AI_Trigger.Left_front_Trigger:
-					transform.parent.gameObject.GetComponent<HumAIs>().direction[3]=false;
+					transform.parent.gameObject.GetComponent<npc_ai>().direction[3]=false;
 					break;
 				case Enum_AI_Trigger.Right_front_Trigger:
-					transform.parent.gameObject.GetComponent<HumAIs>().direction[4]=false;
+					transform.parent.gameObject.GetComponent<npc_ai>().direction[4]=false;
 					break;
 			}
 	}else {

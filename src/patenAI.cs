@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class patenAI : MonoBehaviour {
-	public Partner partner;
+	public Friender partner;
 	public bool[] direction=new bool[5];//记录前、左、右、左前、右前
 
 	/// <summary>
@@ -76,7 +76,7 @@ public class patenAI : MonoBehaviour {
 	/// With no flag set the current mode stays, and FM is never restored here.
 	/// </summary>
 	void ChangeDirection(){
-		if(partner.ptDis<=partner.stopDistance){
+		if(partner.playDics<=partner.stopDistance){
 			ptMovement="LF";
 		}else if(direction[0]){
 			if(!direction[3]&&!direction[1]){//左边与左前无
@@ -108,45 +108,45 @@ public class patenAI : MonoBehaviour {
 		switch(other.gameObject.name){
 		case "front":
 			if(other.gameObject.tag=="Enemy"){
-				other.transform.parent.GetComponent<NPCAI>().direction[0]=true;
+				other.transform.parent.GetComponent<npc_ai>().direction[0]=true;
 			}else if(other.gameObject.tag=="Hum"){
-				other.transform.parent.GetComponent<HumAIs>().direction[0]=true;
+				other.transform.parent.GetComponent<npc_ai>().direction[0]=true;
 			}else{
 				other.transform.parent.GetComponent<patenAI>().direction[0]=true;
 			}
 			break;
 		case "left":
 			if(other.gameObject.tag=="Enemy"){
-				other.transform.parent.GetComponent<NPCAI>().direction[1]=true;
+				other.transform.parent.GetComponent<npc_ai>().direction[1]=true;
 			}else if(other.gameObject.tag=="Hum"){
-				other.transform.parent.GetComponent<HumAIs>().direction[1]=true;
+				other.transform.parent.GetComponent<npc_ai>().direction[1]=true;
 			}else{
 				other.transform.parent.GetComponent<patenAI>().direction[1]=true;
 			}
 			break;
 		case "right":
 			if(other.gameObject.tag=="Enemy"){
-				other.transform.parent.GetComponent<NPCAI>().direction[2]=true;
+				other.transform.parent.GetComponent<npc_ai>().direction[2]=true;
 			}else if(other.gameObject.tag=="Hum"){
-				other.transform.parent.GetComponent<HumAIs>().direction[2]=true;
+				other.transform.parent.GetComponent<npc_ai>().direction[2]=true;
 			}else{
 				other.transform.parent.GetComponent<patenAI>().direction[2]=true;
 			}
 			break;
 		case "leftfront":
 			if(other.gameObject.tag=="Enemy"){
-				other.transform.parent.GetComponent<NPCAI>().direction[3]=true;
+				other.transform.parent.GetComponent<npc_ai>().direction[3]=true;
 			}else if(other.gameObject.tag=="Hum"){
-				other.transform.parent.GetComponent<HumAIs>().direction[3]=true;
+				other.transform.parent.GetComponent<npc_ai>().direction[3]=true;
 			}else{
 				other.transform.parent.GetComponent<patenAI>().direction[3]=true;
 			}
 			break;
 		case "rightfront":
 			if(other.gameObject.tag=="Enemy"){
-				other.transform.parent.GetComponent<NPCAI>().direction[4]=true;
+				other.transform.parent.GetComponent<npc_ai>().direction[4]=true;
 			}else if(other.gameObject.tag=="Hum"){
-				other.transform.parent.GetComponent<HumAIs>().direction[4]=true;
+				other.transform.parent.GetComponent<npc_ai>().direction[4]=true;
 			}else{
 				other.transform.parent.GetComponent<patenAI>().direction[4]=true;
 			}
@@ -161,45 +161,45 @@ public class patenAI : MonoBehaviour {
 		switch(other.gameObject.name){
 		case "front":
 			if(other.gameObject.tag=="Enemy"){
-				other.transform.parent.GetComponent<NPCAI>().direction[0]=false;
+				other.transform.parent.GetComponent<npc_ai>().direction[0]=false;
 			}else if(other.gameObject.tag=="Hum"){
-				other.transform.parent.GetComponent<HumAIs>().direction[0]=false;
+				other.transform.parent.GetComponent<npc_ai>().direction[0]=false;
 			}else{
 				other.transform.parent.GetComponent<patenAI>().direction[0]=false;
 			}
 			break;
 		case "left":
 			if(other.gameObject.tag=="Enemy"){
-				other.transform.parent.GetComponent<NPCAI>().direction[1]=false;
+				other.transform.parent.GetComponent<npc_ai>().direction[1]=false;
 			}else if(other.gameObject.tag=="Hum"){
-				other.transform.parent.GetComponent<HumAIs>().direction[1]=false;
+				other.transform.parent.GetComponent<npc_ai>().direction[1]=false;
 			}else{
 				other.transform.parent.GetComponent<patenAI>().direction[1]=false;
 			}
 			break;
 		case "right":
 			if(other.gameObject.tag=="Enemy"){
-				other.transform.parent.GetComponent<NPCAI>().direction[2]=false;
+				other.transform.parent.GetComponent<npc_ai>().direction[2]=false;
 			}else if(other.gameObject.tag=="Hum"){
-				other.transform.parent.GetComponent<HumAIs>().direction[2]=false;
+				other.transform.parent.GetComponent<npc_ai>().direction[2]=false;
 			}else{
 				other.transform.parent.GetComponent<patenAI>().direction[2]=false;
 			}
 			break;
 		case "leftfront":
 			if(other.gameObject.tag=="Enemy"){
-				other.transform.parent.GetComponent<NPCAI>().direction[3]=false;
+				other.transform.parent.GetComponent<npc_ai>().direction[3]=false;
 			}else if(other.gameObject.tag=="Hum"){
-				other.transform.parent.GetComponent<HumAIs>().direction[3]=false;
+				other.transform.parent.GetComponent<npc_ai>().direction[3]=false;
 			}else{
 				other.transform.parent.GetComponent<patenAI>().direction[3]=false;
 			}
 			break;
 		case "rightfront":
 			if(other.gameObject.tag=="Enemy"){
-				other.transform.parent.GetComponent<NPCAI>().direction[4]=false;
+				other.transform.parent.GetComponent<npc_ai>().direction[4]=false;
 			}else if(other.gameObject.tag=="Hum"){
-				other.transform.parent.GetComponent<HumAIs>().direction[4]=false;
+				other.transform.parent.GetComponent<npc_ai>().direction[4]=false;
 			}else{
 				other.transform.parent.GetComponent<patenAI>().direction[4]=false;
 			}
