@@ -11,6 +11,7 @@ public class SkillBullet : MonoBehaviour
     private const float speed = 80f;
     private const float lifeTime = 2f;
     private const int damage = 20;
+    private const float radius = 1f;
     private float endTime;
 
     void OnEnable()
@@ -30,17 +31,14 @@ public class SkillBullet : MonoBehaviour
             transform.LookAt(target.position);
         }
         transform.Translate(Vector3.forward * speed * Time.deltaTime);
-        if (Time.time > endTime)
+        Collider[] hits = Physics.OverlapSphere(transform.position, radius, 1 << 15);
+        if (hits.Length > 0)
         {
+            hits[0].gameObject.SendMessage("ApplyPlayDamage", damage, SendMessageOptions.DontRequireReceiver);
             ObjectBuffer.DestroyBufferObject(gameObject);
         }
-    }
-
-    void OnTriggerEnter(Collider other)
-    {
-        if (other.gameObject.layer == 15 && gameObject.activeSelf)
+        else if (Time.time > endTime)
         {
-            other.gameObject.SendMessage("ApplyPlayDamage", damage, SendMessageOptions.DontRequireReceiver);
             ObjectBuffer.DestroyBufferObject(gameObject);
         }
     }

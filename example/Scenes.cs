@@ -1,0 +1,376 @@
+// The host's part of the game's scenes, as Unity's scene files would hold them: the objects that the
+// scripts use, with their fields set. Missing art is blank placeholders. Tests build scenes here too.
+using UnityEngine;
+
+public static class Scenes
+{
+    public const int EnemyLayer = 15;
+
+    /// <summary>The build list, with a builder for each battle level (indices 4 to 13).</summary>
+    public static void Register()
+    {
+        Host.SetBuildList("Loading", "Start", "UI", "MapChoose", "Level1", "Level2", "Level3", "Level4", "Level5",
+            "Level6", "Level7", "Level8", "Level9", "Level10", "LoadUI", "Shop");
+        for (int level = 4; level <= 13; level++) Host.SetBuilder(level, Battle);
+    }
+
+    public static GameObject Obj(string name, GameObject parent = null, bool active = true)
+    {
+        GameObject go = new GameObject(name);
+        if (parent != null) go.transform.SetParent(parent.transform, false);
+        go.SetActive(active);
+        return go;
+    }
+
+    public static T Make<T>(string name, GameObject parent = null, bool active = true) where T : Component
+    {
+        return Obj(name, parent, active).AddComponent<T>();
+    }
+
+    public static GameObject[] Objs(string name, int count, GameObject parent = null, bool active = false)
+    {
+        GameObject[] list = new GameObject[count];
+        for (int i = 0; i < count; i++) list[i] = Obj(name + i, parent, active);
+        return list;
+    }
+
+    public static T[] Makes<T>(string name, int count, GameObject parent = null) where T : Component
+    {
+        T[] list = new T[count];
+        for (int i = 0; i < count; i++) list[i] = Make<T>(name + i, parent);
+        return list;
+    }
+
+    public static AudioClip[] Clips(int count)
+    {
+        AudioClip[] clips = new AudioClip[count];
+        for (int i = 0; i < count; i++) clips[i] = new AudioClip();
+        return clips;
+    }
+
+    public static T Collider<T>(GameObject go, bool trigger) where T : Collider
+    {
+        T c = go.AddComponent<T>();
+        c.isTrigger = trigger;
+        return c;
+    }
+
+    public static SphereCollider Sensor<T>(string name, GameObject unit, float radius) where T : Component
+    {
+        GameObject go = Obj(name, unit);
+        go.tag = unit.tag;
+        go.AddComponent<T>();
+        SphereCollider c = Collider<SphereCollider>(go, true);
+        c.radius = radius;
+        return c;
+    }
+
+    /// <summary>The UIManager of a scene, with its music, panels and prefabs.</summary>
+    public static UIManager Manager(GameObject uiRoot, int taskType)
+    {
+        UIManager ui = Make<UIManager>("UIManager", uiRoot);
+        ui.gameObject.AddComponent<AudioSource>();
+        ui.backClip = Clips(7);
+        ui.TaskType = taskType;
+        ui.UIParent = uiRoot;
+        ui.Bloodshow = Obj("Bloodshow", uiRoot);
+        ui.SpecificEffect = Obj("SpecificEffect", uiRoot);
+        ui.clickPrefab = Host.MarkAsset(Obj("ClickGuide"));
+        ui.sad = Objs("sad", 2, uiRoot);
+        ui.angry = Objs("angry", 2, uiRoot);
+        ui.happy = Objs("happy", 2, uiRoot);
+        ui.GameScene = Obj("GameScene", uiRoot);
+        ui.inGameScene = Obj("InGameScene", uiRoot);
+        ui.gameTalk = Obj("GameTalk", uiRoot, false);
+        ui.talkend = Obj("TalkEnd", uiRoot, false);
+        ui.assistant_select = Obj("AssistantSelect", uiRoot, false);
+        ui.saveUI = Obj("SavePanel", uiRoot, false);
+        ui.failTipPanel = Obj("TipPanel", uiRoot);
+        ui.gamefailPanel = Obj("EndPanel", uiRoot);
+        ui.failTips = Host.MarkAsset(Obj("FailTip"));
+        ui.winTips = Host.MarkAsset(Obj("WinTip"));
+        ui.GaimeWin = Host.MarkAsset(WinScreen());
+        ui.GaimeFail = Host.MarkAsset(FailScreen());
+        ui.propmpt = Make<Prompt>("Prompt", uiRoot, false).gameObject;
+        ui.propmpt.GetComponent<Prompt>().desTime = 3f;
+        ui.propmpt.GetComponent<Prompt>().myFather = ui.propmpt;
+        ui.pause = Pause(uiRoot);
+        ui.bank = Make<bank>("Bank", uiRoot, false).gameObject;
+        ui.bank.GetComponent<bank>().playcoin = Make<UILabel>("Coins", ui.bank);
+        ui.Shop = Shop(uiRoot);
+        return ui;
+    }
+
+    static GameObject WinScreen()
+    {
+        GameWin win = Make<GameWin>("GameWin");
+        win.getCoins = Makes<UILabel>("Coins", 5, win.gameObject);
+        win.stars = Objs("Star", 3, win.gameObject);
+        win.map = Make<UISprite>("Map", win.gameObject);
+        return win.gameObject;
+    }
+
+    static GameObject FailScreen()
+    {
+        GameFail1 fail = Make<GameFail1>("GameFail");
+        fail.getCoins = Makes<UILabel>("Coins", 5, fail.gameObject);
+        fail.map = Make<UISprite>("Map", fail.gameObject);
+        return fail.gameObject;
+    }
+
+    static GameObject Pause(GameObject uiRoot)
+    {
+        GameObject panel = Obj("Pause", uiRoot, false);
+        GamePause pause = Make<GamePause>("Dialog", panel);
+        pause.pauseTP = pause.gameObject.AddComponent<TweenPosition>();
+        pause.pauseTP.enabled = false;
+        pause.pauseTP.duration = 0.3f;
+        pause.pauseTP.eventReceiver = pause.gameObject;
+        pause.pauseTP.callWhenFinished = "CloseGamePause";
+        pause.pauseMusicSlider = Makes<UISlider>("Slider", 2, panel);
+        foreach (string button in new[] { "Close", "Quit", "MainMenu", "Help" }) Obj(button, panel);
+        return panel;
+    }
+
+    static GameObject Shop(GameObject uiRoot)
+    {
+        Shop shop = Make<Shop>("Shop", uiRoot, false);
+        shop.bloodLevel = Objs("blood", 5, shop.gameObject);
+        shop.speedLevel = Objs("speed", 5, shop.gameObject);
+        shop.magnetLevel = Objs("magnet", 5, shop.gameObject);
+        shop.mineLevel = Objs("mine", 5, shop.gameObject);
+        shop.shieldLevel = Objs("shield", 5, shop.gameObject);
+        shop.fireLevel = Objs("fire", 5, shop.gameObject);
+        shop.playcoin = Make<UILabel>("Coins", shop.gameObject);
+        shop.buyLabe1 = Make<UILabel>("Missiles", shop.gameObject);
+        shop.buyLabe2 = Make<UILabel>("Shields", shop.gameObject);
+        shop.shops = Obj("Shops", shop.gameObject);
+        shop.banks = Make<bank>("Banks", shop.gameObject, false).gameObject;
+        shop.banks.GetComponent<bank>().playcoin = Make<UILabel>("Coins", shop.banks);
+        return shop.gameObject;
+    }
+
+    /// <summary>The battle HUD.</summary>
+    static GameScene Hud(UIManager ui, GameObject goal)
+    {
+        GameScene hud = ui.GameScene.AddComponent<GameScene>();
+        GameObject g = hud.gameObject;
+        hud.task = Makes<UILabel>("Task", 2, g);
+        hud.task[1].gameObject.SetActive(false);
+        hud.gos = Obj("Go", g, false);
+        hud.arrow = Obj("Arrow", hud.gos);
+        hud.PromptPanel = Obj("ReadyPrompt", g);
+        hud.skillPanel = Obj("SkillPanel", g, false);
+        hud.sceneLabel = Makes<UILabel>("Count", 2, hud.skillPanel);
+        hud.timeDown = Makes<UISprite>("Cooldown", 2, hud.skillPanel);
+        hud.ob = goal;
+        hud.bloodBar = Make<UISprite>("HP", g);
+        hud.guidePanel = Objs("Guide", 3, g);
+        hud.skillCoolCollider = new[] { Collider<BoxCollider>(Obj("ShieldButton", hud.skillPanel), false), Collider<BoxCollider>(Obj("SkillButton", hud.skillPanel), false) };
+        hud.skillCoolSprite = Objs("CoolSprite", 2, hud.skillPanel);
+        Combo combo = Make<Combo>("Combo", g);
+        combo.sprites = Makes<UISprite>("Digit", 3, combo.gameObject);
+        combo.tweenmove = combo.gameObject.AddComponent<TweenPosition>();
+        Make<fps>("Fps", g);
+        return hud;
+    }
+
+    /// <summary>The player's tank prefab: Weapons, player, motor, controller with joystick prefabs.</summary>
+    public static Transform PlayerTank()
+    {
+        GameObject tank = Obj("PlayerTank");
+        tank.tag = "PC";
+        tank.AddComponent<Rigidbody>();
+        BoxCollider body = Collider<BoxCollider>(tank, false);
+        body.center = new Vector3(0, 2, 0);
+        body.size = new Vector3(6, 4, 8);
+        tank.AddComponent<Renderer>();
+        tank.AddComponent<MaterialFlash>();
+        tank.AddComponent<AudioSource>();
+        player p = tank.AddComponent<player>();
+        p.R = 120;
+        p.nearCollider = new Collider[0];
+        TankMovementMotor motor = tank.AddComponent<TankMovementMotor>();
+        motor.armors = new Transform[4];
+        Weapons weapons = tank.AddComponent<Weapons>();
+        weapons.weapons = new Transform[4];
+        weapons.attribute = new Attribute[4];
+        weapons.dz = Objs("Armor", 4, tank);
+        weapons.sp = Objs("Turret", 4, tank);
+        for (int level = 0; level < 4; level++)
+        {
+            motor.armors[level] = weapons.dz[level].transform;
+            GameObject gun = Obj("Gun" + level, weapons.sp[level]);
+            gun.transform.localPosition = new Vector3(0, 2, 0);
+            weapons.weapons[level] = gun.transform;
+            GameObject muzzle = Obj("Muzzle", gun);
+            muzzle.transform.localPosition = new Vector3(0, 0, 5);
+            MuzzleFlashAnimate flash = muzzle.AddComponent<MuzzleFlashAnimate>();
+            flash.fireRender = muzzle.AddComponent<Renderer>();
+            TweenPosition recoil = gun.AddComponent<TweenPosition>();
+            recoil.enabled = false;
+            weapons.attribute[level] = new Attribute { bulletIndex = level, bulletPos = new[] { muzzle.transform }, gunTP = new[] { recoil }, muzzle = new[] { flash } };
+        }
+        weapons.bulletPos = new[] { weapons.weapons[0], weapons.weapons[0] };
+        weapons.bulletClip = Clips(5);
+        weapons.speedEffect = Objs("SpeedEffect", 4, tank);
+        weapons.FireEffect = Objs("FireEffect", 4, tank);
+        weapons.skillPos = new Transform[8];
+        for (int i = 0; i < 8; i++)
+        {
+            weapons.skillPos[i] = Obj("SkillPos" + i, tank).transform;
+            weapons.skillPos[i].localPosition = new Vector3((i - 3.5f) * 8, 40, 30);
+        }
+        weapons.shield = Obj("Shield", tank, false);
+        weapons.magnetEffect = Obj("Magnet", tank, false);
+        weapons.fireMat = new Material();
+        weapons.flyboom = new AudioClip();
+        TankMoveController controller = tank.AddComponent<TankMoveController>();
+        controller.motor = motor;
+        controller.character = tank.transform;
+        controller.friendPoint = new[] { Obj("FriendPoint", tank).transform };
+        controller.joystickPrefabl = Host.MarkAsset(Joystick("Joystick", true));
+        controller.joystickbgPrefabl = Host.MarkAsset(Joystick("JoystickBG", false));
+        Host.MarkAsset(tank);
+        return tank.transform;
+    }
+
+    static GameObject Joystick(string name, bool stick)
+    {
+        GameObject go = Obj(name);
+        go.AddComponent<GUITexture>();
+        if (stick) go.AddComponent<Joystick>();
+        return go;
+    }
+
+    /// <summary>The object pool with every index the scripts use.</summary>
+    static ObjectBuffer Pool(GameObject poolRoot, UIManager ui)
+    {
+        ObjectBuffer pool = poolRoot.AddComponent<ObjectBuffer>();
+        pool.parent = poolRoot.transform;
+        pool.buffer = new Buffer[47];
+        string[] props = { "PC_Coin", "PC_FixBox", "Prop_Shield", "Prop_Magnet" };
+        string[] powerUps = { "Prop_Speed", "Prop_FirePower", "Prop_Shield", "Prop_Magnet" };
+        GameObject textEffect = Host.MarkAsset(Make<SpecialEffect>("TextEffect").gameObject);
+        for (int i = 0; i < pool.buffer.Length; i++)
+        {
+            GameObject prefab;
+            if (i < 8 || i == 27) prefab = Bullet(i);
+            else if (i <= 11) prefab = Pickup(props[i - 8], textEffect);
+            else if (i >= 20 && i <= 23) prefab = Pickup(powerUps[i - 20], textEffect);
+            else if (i == 12) prefab = Explosion();
+            else if (i == 28 || i == 29) prefab = Decal(i);
+            else prefab = Obj("Placeholder" + i);
+            pool.buffer[i] = new Buffer { prefab = Host.MarkAsset(prefab), bufferSize = 3 };
+        }
+        return pool;
+    }
+
+    static GameObject Bullet(int index)
+    {
+        return Make<SkillBullet>("Bullet" + index).gameObject;
+    }
+
+    static GameObject Pickup(string type, GameObject textEffect)
+    {
+        Props prop = Make<Props>(type);
+        prop.type = type;
+        prop.childTransform = Obj("Model", prop.gameObject).transform;
+        prop.propEffect = Objs("Effect", 1, prop.gameObject, true);
+        prop.textEffect = textEffect;
+        Collider<SphereCollider>(prop.gameObject, true).radius = 3;
+        return prop.gameObject;
+    }
+
+    static GameObject Explosion()
+    {
+        GameObject go = Obj("Explosion");
+        go.AddComponent<ParticleSystem>();
+        go.AddComponent<CFX_AutoDestructShuriken>();
+        return go;
+    }
+
+    static GameObject Decal(int index)
+    {
+        GameObject go = Obj("Decal" + index);
+        go.AddComponent<Renderer>();
+        go.AddComponent<TexAnima>();
+        return go;
+    }
+
+    /// <summary>An enemy tank with its gun and its wake, warning, attack and steering sensors.</summary>
+    public static _npc Enemy(string name, Vector3 position, UIManager ui)
+    {
+        GameObject unit = Obj(name);
+        unit.tag = "Enemy";
+        unit.layer = EnemyLayer;
+        unit.transform.position = position;
+        unit.transform.rotation = Quaternion.Euler(0, 180, 0);
+        BoxCollider body = Collider<BoxCollider>(unit, false);
+        body.center = new Vector3(0, 2, 0);
+        body.size = new Vector3(6, 4, 8);
+        unit.AddComponent<Renderer>();
+        _npc npc = unit.AddComponent<_npc>();
+        npc.bullet_flower = unit.AddComponent<BulletFlower>();
+        npc.flash = unit.AddComponent<MaterialFlash>();
+        npc.maxHealth = 100;
+        npc.MoveSpeed = 10;
+        npc.stopDistance = 20;
+        npc.followTime = 5;
+        npc.deadlySpecialEffect = new[] { Host.MarkAsset(Obj("BossExplosion")) };
+        npc.destroyEffect = new[] { Host.MarkAsset(Make<SpecialEffect>("Destroyed0").gameObject), Host.MarkAsset(Make<SpecialEffect>("Destroyed1").gameObject) };
+        npc.bloodBarPrefab = Host.MarkAsset(Make<UISlider>("BloodBar").gameObject);
+        npc_ai ai = unit.AddComponent<npc_ai>();
+        ai.npc = npc;
+        ai.leftFront = Obj("LeftFront", unit).transform;
+        ai.leftFront.localPosition = new Vector3(-10, 0, 10);
+        ai.rightFront = Obj("RightFront", unit).transform;
+        ai.rightFront.localPosition = new Vector3(10, 0, 10);
+        npc.Awake_Collider = Sensor<AwakeTrg>("Awake", unit, 100);
+        npc.Warning_Collider = Sensor<WarningTrg>("Warning", unit, 60);
+        npc.Attack_Collider = Sensor<AttackTrg>("Attack", unit, 45);
+        SphereCollider front = Sensor<moveTrig>("Front", unit, 3);
+        front.center = new Vector3(0, 2, 8);
+        front.GetComponent<moveTrig>().npc_Direction_Trigger = Enum_AI_Trigger.Front_Trigger;
+        return npc;
+    }
+
+    /// <summary>A battle level: cameras, UIManager and HUD, PlayerManager, pool, road and one enemy
+    /// tank to destroy.</summary>
+    public static void Battle()
+    {
+        Camera main = Make<Camera>("Main Camera");
+        main.tag = "MainCamera";
+        main.transform.position = new Vector3(0, 80, -60);
+        main.transform.rotation = Quaternion.Euler(50, 0, 0);
+        Camera uiCamera = Make<Camera>("UI Camera");
+        uiCamera.orthographic = true;
+        uiCamera.orthographicSize = 1;
+        uiCamera.gameObject.AddComponent<UICamera>();
+        UIManager ui = Manager(uiCamera.gameObject, 0);
+        ui.targetKill = 1;
+        Make<JoyUnitySdkDemo>("ADManager");
+
+        ObjectBuffer pool = Pool(Obj("ObjectBuffer"), ui);
+        RoadPath road = Make<RoadPath>("RoadPath");
+        road.Path = new[] { new Road { roadPath = new Transform[3] } };
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject point = Obj("RoadPoint" + i, road.gameObject);
+            point.transform.position = new Vector3(-20 + 20 * i, 0, 100);
+            Collider<BoxCollider>(point, true).size = new Vector3(4, 4, 4);
+            point.AddComponent<changeRoad>();
+            road.Path[0].roadPath[i] = point.transform;
+        }
+        _npc enemy = Enemy("EnemyTank", new Vector3(0, 0, 90), ui);
+        Hud(ui, enemy.gameObject);
+
+        PlayerManager manager = Make<PlayerManager>("PlayerManager");
+        manager.comboTime = 10;
+        manager.mapCamera = Obj("MapCamera");
+        manager.birthPos = Obj("BirthPos").transform;
+        manager.playerPrefab = new[] { PlayerTank(), PlayerTank(), PlayerTank() };
+        manager.playerExplo = Host.MarkAsset(Obj("PlayerExplosion"));
+        manager.helpers = Objs("Helper", 3, manager.gameObject);
+    }
+}
