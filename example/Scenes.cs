@@ -83,6 +83,10 @@ public static class Scenes
         ui.inGameScene = Obj("InGameScene", uiRoot);
         ui.gameTalk = Obj("GameTalk", uiRoot, false);
         ui.talkend = Obj("TalkEnd", uiRoot, false);
+        TypewriterEffect talk = ui.talkend.AddComponent<TypewriterEffect>();
+        talk.nameEN = new[] { "...", "..." };
+        talk.mLabel = Make<UILabel>("Line", ui.talkend);
+        talk.playLabel = Make<UILabel>("Answer", ui.talkend);
         ui.assistant_select = Obj("AssistantSelect", uiRoot, false);
         ui.saveUI = Obj("SavePanel", uiRoot, false);
         ui.failTipPanel = Obj("TipPanel", uiRoot);
@@ -255,13 +259,14 @@ public static class Scenes
         for (int i = 0; i < pool.buffer.Length; i++)
         {
             GameObject prefab;
-            if (i < 8 || i == 27) prefab = Bullet(i);
+            int size = 3;
+            if (i < 8 || i == 27) { prefab = Bullet(i); size = 10; }
             else if (i <= 11) prefab = Pickup(props[i - 8], textEffect);
             else if (i >= 20 && i <= 23) prefab = Pickup(powerUps[i - 20], textEffect);
             else if (i == 12) prefab = Explosion();
             else if (i == 28 || i == 29) prefab = Decal(i);
             else prefab = Obj("Placeholder" + i);
-            pool.buffer[i] = new Buffer { prefab = Host.MarkAsset(prefab), bufferSize = 3 };
+            pool.buffer[i] = new Buffer { prefab = Host.MarkAsset(prefab), bufferSize = size };
         }
         return pool;
     }

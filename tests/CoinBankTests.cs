@@ -4,17 +4,14 @@ using Xunit;
 public class CoinBankTests : GameTest
 {
     bank bankPanel;
-    JoyUnitySdkDemo sdk;
+    GameObject sdk;
 
     void BuildBank()
     {
-        Host.Build(() =>
-        {
-            MakeUIManager();
-            sdk = Add<JoyUnitySdkDemo>("ADManager");
-            bankPanel = Add<bank>("bank");
-            bankPanel.playcoin = Add<UILabel>("coins", bankPanel.gameObject);
-        });
+        UIManager ui = MenuManager();
+        Host.Build(() => sdk = Scenes.Make<JoyUnitySdkDemo>("ADManager").gameObject);
+        bankPanel = ui.bank.GetComponent<bank>();
+        ui.showbank();
         UIManager.playCoins = 0;
     }
 
@@ -22,13 +19,13 @@ public class CoinBankTests : GameTest
     public void AChargeIsAnsweredUnpaidAndOnlyAPaidAnswerAddsCoins()
     {
         BuildBank();
-        bankPanel.gameObject.SendMessage("buy_coin2", bankPanel.gameObject);
+        Press(bankPanel.gameObject, "buy_coin2");
         Host.Step();
         Assert.Contains("PaymentSDK.doCharge 2", Host.Log);
         Assert.Equal(0, UIManager.playCoins);
         Assert.Equal("0", bankPanel.playcoin.text);
 
-        sdk.gameObject.SendMessage("handleResult", "1,2");
+        sdk.SendMessage("handleResult", "1,2");
         Host.Step();
         Assert.Equal(3500, UIManager.playCoins);
         Assert.Equal(3500, PlayerPrefs.GetInt("playcoins"));
@@ -39,11 +36,11 @@ public class CoinBankTests : GameTest
     public void ThePaidGiftPackAddsCoinsTankTwoMissilesAndShields()
     {
         BuildBank();
-        sdk.gameObject.SendMessage("handleResult", "0,5");
+        sdk.SendMessage("handleResult", "0,5");
         Assert.Equal(0, UIManager.playCoins);
         Assert.Equal(0, UIManager.tank_lock[1]);
 
-        sdk.gameObject.SendMessage("handleResult", "1,5");
+        sdk.SendMessage("handleResult", "1,5");
         Assert.Equal(5000, UIManager.playCoins);
         Assert.Equal(1, UIManager.tank_lock[1]);
         Assert.Equal(4, UIManager.missileCount);

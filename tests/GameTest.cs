@@ -1,64 +1,66 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts as a new process on a fresh install: a clear engine and an empty save.</summary>
+/// <summary>Each test starts as a new process on a fresh install: a clear engine, the game's static
+/// state as it loads, an empty save, and the build list of the start.</summary>
 public abstract class GameTest
 {
+    static readonly List<(FieldInfo, object)> statics = new List<(FieldInfo, object)>();
+
     static GameTest()
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE",
             Path.Combine(Path.GetTempPath(), "tank-game-tests-" + Environment.ProcessId, "playerprefs.txt"));
+        foreach (Type type in typeof(UIManager).Assembly.GetTypes())
+            if (!type.ContainsGenericParameters)
+                foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsLiteral && !f.IsInitOnly) statics.Add((f, f.GetValue(null)));
     }
 
     protected GameTest()
     {
         Host.Clear();
+        foreach ((FieldInfo field, object value) in statics) field.SetValue(null, value is Array a ? a.Clone() : value);
         PlayerPrefs.DeleteAll();
-        Host.SetBuildList("Loading", "Start", "UI", "MapChoose", "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "LoadUI", "Shop");
+        UnityEngine.Random.seed = 1;
+        Scenes.Register();
     }
 
-    protected static T Add<T>(string name, GameObject parent = null) where T : Component
+    /// <summary>A scene that holds only a UIManager with its panels, as the menus' scenes do.</summary>
+    protected static UIManager MenuManager()
     {
-        GameObject go = new GameObject(name);
-        if (parent != null) go.transform.parent = parent.transform;
-        return go.AddComponent<T>();
-    }
-
-    protected static GameObject Panel(string name, bool active = true)
-    {
-        GameObject go = new GameObject(name);
-        go.SetActive(active);
-        return go;
-    }
-
-    protected static GameObject[] Markers(int count)
-    {
-        GameObject[] markers = new GameObject[count];
-        for (int i = 0; i < count; i++) markers[i] = Panel("marker" + i, false);
-        return markers;
-    }
-
-    /// <summary>The UIManager of a menu scene (no battle task), with its music and panels.</summary>
-    protected static UIManager MakeUIManager()
-    {
-        UIManager ui = Add<UIManager>("UIManager");
-        ui.gameObject.AddComponent<AudioSource>();
-        ui.backClip = new AudioClip[7];
-        for (int i = 0; i < ui.backClip.Length; i++) ui.backClip[i] = new AudioClip();
-        ui.TaskType = 1;
-        ui.GameScene = Panel("GameScene");
-        ui.inGameScene = Panel("inGameScene");
-        ui.gameTalk = Panel("gameTalk", false);
-        ui.Shop = Panel("ShopPanel", false);
-        ui.bank = Panel("BankPanel", false);
-        ui.propmpt = Panel("Prompt", false);
-        Prompt prompt = ui.propmpt.AddComponent<Prompt>();
-        prompt.desTime = 1f;
-        prompt.myFather = ui.propmpt;
+        UIManager ui = null;
+        Host.Build(() => ui = Scenes.Manager(Scenes.Obj("UI Root"), 1));
         return ui;
+    }
+
+    /// <summary>Loads a battle level and plays it until the prompt has gone and the tank is born.</summary>
+    protected static void StartBattle(int level = 4, bool guideDone = true)
+    {
+        Host.LoadLevel(level);
+        if (guideDone) UIManager.guideClick = 1;
+        Host.Run(4.2f, 0.02f);
+    }
+
+    protected static GameObject Find(string name)
+    {
+        return GameObject.Find(name);
+    }
+
+    /// <summary>Sends the enemy a hit as a bullet does.</summary>
+    protected static void Hit(string enemy, int damage)
+    {
+        Find(enemy).SendMessage("ApplyPlayDamage", damage);
+    }
+
+    protected static void Press(GameObject target, string handler)
+    {
+        target.SendMessage(handler, target);
     }
 }

@@ -6,7 +6,7 @@ public class ProgressTests : GameTest
     [Fact]
     public void WhatOneRunSavesANewProcessReadsBackAndDeleteWipesIt()
     {
-        Host.Build(() => MakeUIManager());
+        MenuManager();
         Assert.Equal(new[] { 1, 0, 0 }, UIManager.tank_lock);
         Assert.Equal(2, UIManager.shieldCount);
         Assert.Equal(2, UIManager.missileCount);
@@ -25,7 +25,7 @@ public class ProgressTests : GameTest
         UIManager.levelStarNum[4] = 0;
 
         Host.Clear();
-        Host.Build(() => MakeUIManager());
+        MenuManager();
         Assert.Equal(1234, UIManager.playCoins);
         Assert.Equal(3, UIManager.bloodLevel);
         Assert.Equal(1, UIManager.tank_lock[2]);
@@ -33,7 +33,7 @@ public class ProgressTests : GameTest
         Assert.Equal(3, UIManager.levelStarNum[4]);
         Assert.Equal(1, UIManager.guideClick);
 
-        Host.Build(() => Add<delete>("delete"));
+        Host.Build(() => Scenes.Make<delete>("delete"));
         UIManager.GetData();
         Assert.Equal(82032038, UIManager.playCoins);
         Assert.Equal(0, UIManager.bloodLevel);

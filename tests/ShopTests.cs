@@ -5,27 +5,11 @@ public class ShopTests : GameTest
 {
     UIManager ui;
     Shop shop;
-    GameObject button;
 
-    void BuildShop(int coins)
+    void OpenShop(int coins)
     {
-        Host.Build(() =>
-        {
-            ui = MakeUIManager();
-            shop = Add<Shop>("Shop", ui.Shop);
-            shop.bloodLevel = Markers(5);
-            shop.speedLevel = Markers(5);
-            shop.magnetLevel = Markers(5);
-            shop.mineLevel = Markers(5);
-            shop.shieldLevel = Markers(5);
-            shop.fireLevel = Markers(5);
-            shop.playcoin = Add<UILabel>("coins");
-            shop.buyLabe1 = Add<UILabel>("missiles");
-            shop.buyLabe2 = Add<UILabel>("shields");
-            shop.shops = Panel("shops");
-            shop.banks = Panel("banks", false);
-            button = Panel("button");
-        });
+        ui = MenuManager();
+        shop = ui.Shop.GetComponent<Shop>();
         UIManager.playCoins = coins;
         Host.Step();
         ui.SendMessage("ShowShop", 0);
@@ -35,9 +19,9 @@ public class ShopTests : GameTest
     [Fact]
     public void AnUpgradeIsPaidLitAndSavedAndClosingResumesPlayThroughThePrompt()
     {
-        BuildShop(1500);
+        OpenShop(1500);
         Assert.Equal(UIManager.GameState.Shop, UIManager.gameState);
-        shop.gameObject.SendMessage("buy3", button);
+        Press(shop.gameObject, "buy3");
         Assert.Equal(1, UIManager.bloodLevel);
         Assert.True(shop.bloodLevel[0].activeSelf);
         Assert.False(shop.bloodLevel[1].activeSelf);
@@ -48,7 +32,7 @@ public class ShopTests : GameTest
         ui.CloseShop();
         Assert.False(ui.Shop.activeSelf);
         Assert.True(ui.propmpt.activeSelf);
-        Host.Run(1.5f);
+        Host.Run(3.5f);
         Assert.Equal(UIManager.GameState.run, UIManager.gameState);
         Assert.False(ui.propmpt.activeSelf);
         Assert.True(ui.GameScene.activeSelf);
@@ -57,19 +41,19 @@ public class ShopTests : GameTest
     [Fact]
     public void ShortOfCoinsTheBankOpensAndAtTheCapNothingHappens()
     {
-        BuildShop(1499);
-        shop.gameObject.SendMessage("buy8", button);
+        OpenShop(1499);
+        Press(shop.gameObject, "buy8");
         Assert.Equal(0, UIManager.firePowerLevel);
         Assert.Equal(1499, UIManager.playCoins);
         Assert.True(shop.banks.activeSelf);
         Assert.False(shop.shops.activeSelf);
-        shop.gameObject.SendMessage("bankback", button);
+        Press(shop.gameObject, "bankback");
         Assert.True(shop.shops.activeSelf);
         Assert.False(shop.banks.activeSelf);
 
         UIManager.mineLevel = 5;
         UIManager.playCoins = 9000;
-        shop.gameObject.SendMessage("buy6", button);
+        Press(shop.gameObject, "buy6");
         Assert.Equal(5, UIManager.mineLevel);
         Assert.Equal(9000, UIManager.playCoins);
         Assert.True(shop.shops.activeSelf);
@@ -78,10 +62,10 @@ public class ShopTests : GameTest
     [Fact]
     public void AMissileOrShieldHasNoCapAndCountsThisVisitsBuys()
     {
-        BuildShop(4500);
-        shop.gameObject.SendMessage("buy1", button);
-        shop.gameObject.SendMessage("buy1", button);
-        shop.gameObject.SendMessage("buy2", button);
+        OpenShop(4500);
+        Press(shop.gameObject, "buy1");
+        Press(shop.gameObject, "buy1");
+        Press(shop.gameObject, "buy2");
         Host.Step();
         Assert.Equal(4, UIManager.missileCount);
         Assert.Equal(3, UIManager.shieldCount);
