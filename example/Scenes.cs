@@ -102,6 +102,11 @@ public static class Scenes
         ui.bank = Make<bank>("Bank", uiRoot, false).gameObject;
         ui.bank.GetComponent<bank>().playcoin = Make<UILabel>("Coins", ui.bank);
         ui.Shop = Shop(uiRoot);
+        UnlockTip tip = Make<UnlockTip>("UnlockTip");
+        tip.tipLabel = Makes<UILabel>("Tip", 4, tip.gameObject);
+        foreach (UILabel label in tip.tipLabel) label.enabled = false;
+        ui.unlockTipPrefab = Host.MarkAsset(tip.gameObject);
+        ui.UnlockSuccessPrefab = Host.MarkAsset(Obj("UnlockSuccess"));
         return ui;
     }
 
@@ -127,7 +132,6 @@ public static class Scenes
         GameObject panel = Obj("Pause", uiRoot, false);
         GamePause pause = Make<GamePause>("Dialog", panel);
         pause.pauseTP = pause.gameObject.AddComponent<TweenPosition>();
-        pause.pauseTP.enabled = false;
         pause.pauseTP.duration = 0.3f;
         pause.pauseTP.eventReceiver = pause.gameObject;
         pause.pauseTP.callWhenFinished = "CloseGamePause";
