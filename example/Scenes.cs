@@ -252,7 +252,7 @@ public static class Scenes
     }
 
     /// <summary>The object pool with every index the scripts use.</summary>
-    static ObjectBuffer Pool(GameObject poolRoot, UIManager ui)
+    static ObjectBuffer Pool(GameObject poolRoot)
     {
         ObjectBuffer pool = poolRoot.AddComponent<ObjectBuffer>();
         pool.parent = poolRoot.transform;
@@ -269,6 +269,7 @@ public static class Scenes
             else if (i >= 20 && i <= 23) prefab = Pickup(powerUps[i - 20], textEffect);
             else if (i == 12) prefab = Explosion();
             else if (i == 28 || i == 29) prefab = Decal(i);
+            else if (i == 41 || i == 42) prefab = Truck(i);
             else prefab = Obj("Placeholder" + i);
             pool.buffer[i] = new Buffer { prefab = Host.MarkAsset(prefab), bufferSize = size };
         }
@@ -299,6 +300,19 @@ public static class Scenes
         return go;
     }
 
+    static GameObject Truck(int index)
+    {
+        transport truck = Make<transport>("Truck" + index);
+        truck.tag = "Transport";
+        if (index == 41) truck.gameObject.layer = EnemyLayer;
+        truck.moveSpeed = 20;
+        truck.maxhealth = 100;
+        truck.bloodBarPrefab = Host.MarkAsset(Make<UISlider>("BloodBar").gameObject);
+        truck.gameObject.AddComponent<Rigidbody>();
+        Collider<BoxCollider>(truck.gameObject, false).size = new Vector3(4, 4, 8);
+        return truck.gameObject;
+    }
+
     static GameObject Decal(int index)
     {
         GameObject go = Obj("Decal" + index);
@@ -307,11 +321,12 @@ public static class Scenes
         return go;
     }
 
-    /// <summary>An enemy tank with its gun and its wake, warning, attack and steering sensors.</summary>
-    public static _npc Enemy(string name, Vector3 position, UIManager ui)
+    /// <summary>An enemy unit (a tank, or infantry tagged Hum) with its gun and its wake, warning,
+    /// attack and steering sensors.</summary>
+    public static _npc Enemy(string name, Vector3 position, string tag = "Enemy")
     {
         GameObject unit = Obj(name);
-        unit.tag = "Enemy";
+        unit.tag = tag;
         unit.layer = EnemyLayer;
         unit.transform.position = position;
         unit.transform.rotation = Quaternion.Euler(0, 180, 0);
@@ -338,7 +353,7 @@ public static class Scenes
         npc.Awake_Collider = Sensor<AwakeTrg>("Awake", unit, 100);
         npc.Warning_Collider = Sensor<WarningTrg>("Warning", unit, 60);
         npc.Attack_Collider = Sensor<AttackTrg>("Attack", unit, 45);
-        SphereCollider front = Sensor<moveTrig>("Front", unit, 3);
+        SphereCollider front = Sensor<moveTrig>("front", unit, 3);
         front.center = new Vector3(0, 2, 8);
         front.GetComponent<moveTrig>().npc_Direction_Trigger = Enum_AI_Trigger.Front_Trigger;
         return npc;
@@ -360,7 +375,7 @@ public static class Scenes
         ui.targetKill = 1;
         Make<JoyUnitySdkDemo>("ADManager");
 
-        ObjectBuffer pool = Pool(Obj("ObjectBuffer"), ui);
+        ObjectBuffer pool = Pool(Obj("ObjectBuffer"));
         RoadPath road = Make<RoadPath>("RoadPath");
         road.Path = new[] { new Road { roadPath = new Transform[3] } };
         for (int i = 0; i < 3; i++)
@@ -371,7 +386,7 @@ public static class Scenes
             point.AddComponent<changeRoad>();
             road.Path[0].roadPath[i] = point.transform;
         }
-        _npc enemy = Enemy("EnemyTank", new Vector3(0, 0, 90), ui);
+        _npc enemy = Enemy("EnemyTank", new Vector3(0, 0, 90));
         Hud(ui, enemy.gameObject);
 
         PlayerManager manager = Make<PlayerManager>("PlayerManager");

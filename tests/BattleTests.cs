@@ -91,8 +91,8 @@ public class BattleTests : GameTest
         UIManager.UIMANAGER.targetKill = 5;
         Host.Build(() =>
         {
-            Scenes.Enemy("Far1", new Vector3(300, 0, 300), UIManager.UIMANAGER);
-            Scenes.Enemy("Far2", new Vector3(-300, 0, 300), UIManager.UIMANAGER);
+            Scenes.Enemy("Far1", new Vector3(300, 0, 300));
+            Scenes.Enemy("Far2", new Vector3(-300, 0, 300));
         });
         Hit("EnemyTank", 1000);
         Host.Run(3f, 0.02f);

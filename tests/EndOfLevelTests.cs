@@ -8,7 +8,7 @@ public class EndOfLevelTests : GameTest
     {
         StartBattle();
         GameObject second = null;
-        Host.Build(() => second = Scenes.Enemy("Second", new Vector3(20, 0, 80), UIManager.UIMANAGER).gameObject);
+        Host.Build(() => second = Scenes.Enemy("Second", new Vector3(20, 0, 80)).gameObject);
         Host.Run(1.2f, 0.02f);
         Assert.True(second.GetComponent<_npc>().inScreen);
         PlayerManager.playerHP = 0.6f * PlayerManager.playerMaxHP;
