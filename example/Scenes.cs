@@ -179,6 +179,7 @@ public static class Scenes
         Combo combo = Make<Combo>("Combo", g);
         combo.sprites = Makes<UISprite>("Digit", 3, combo.gameObject);
         combo.tweenmove = combo.gameObject.AddComponent<TweenPosition>();
+        combo.tweenmove.enabled = false;
         Make<fps>("Fps", g);
         return hud;
     }

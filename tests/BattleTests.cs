@@ -103,4 +103,55 @@ public class BattleTests : GameTest
         Assert.Equal(3, PlayerManager.killNum);
         Assert.Equal(2, PlayerManager.combeCount);
     }
+
+    [Fact]
+    public void TheBattlesEffectsRun()
+    {
+        StartBattle();
+        GameScene hud = Find("GameScene").GetComponent<GameScene>();
+        UIManager.UIMANAGER.targetKill = 5;
+        Combo combo = Find("Combo").GetComponent<Combo>();
+        PlayerManager.combeCount = 12;
+        Combo.backtime = 4;
+        GameObject blast = ObjectBuffer.InstantiateObject(12, Vector3.zero, Quaternion.identity);
+        GameObject decal = ObjectBuffer.InstantiateObject(28, Vector3.zero, Quaternion.identity);
+        Material scorch = decal.GetComponent<Renderer>().material;
+        GameObject effect = null, move = null, grow = null, adjusted = null;
+        Material water = new Material();
+        Host.SetScreen(1024, 600);
+        Host.Build(() =>
+        {
+            GuildHitEnemy hit = Scenes.Make<GuildHitEnemy>("Hit");
+            hit.delay = 1;
+            effect = hit.effect = Scenes.Obj("HitEffect", null, false);
+            move = Scenes.Make<MOVE>("Move").gameObject;
+            grow = Scenes.Make<myTweenScale>("Grow").gameObject;
+            Scenes.Make<UVanimation>("Water").mat = water;
+            adjusted = Scenes.Make<UIadust>("Adjusted").gameObject;
+        });
+        Assert.True(effect.activeSelf);
+        Host.Step(0.02f);
+        Assert.Equal("1", combo.sprites[0].spriteName);
+        Assert.Equal("2", combo.sprites[1].spriteName);
+        Assert.False(combo.sprites[2].gameObject.activeSelf);
+        Assert.True(combo.tweenmove.enabled);
+        Assert.Equal(1.024f, adjusted.transform.localScale.x);
+        Assert.Contains(Host.Labels, label => label.Length > 0);
+        Assert.NotEqual(Vector2.zero, scorch.GetTextureOffset("_MainTex"));
+        Host.Run(1.2f, 0.02f);
+        Assert.False(blast.activeSelf);
+        Assert.False(effect.activeSelf);
+        Assert.Equal(12f, move.transform.position.x, 0);
+        Assert.Equal(1f, grow.transform.localScale.x, 1);
+        Assert.True(water.GetTextureOffset("_MainTex").y < 0);
+        Assert.InRange(scorch.color.a, 0.85f, 0.9f);
+
+        Host.Run(5f, 0.02f);
+        Assert.True(hud.gos.activeSelf);
+        Assert.InRange(hud.arrow.transform.localEulerAngles.z, 0f, 10f);
+        Host.Run(4f, 0.02f);
+        Assert.False(decal.activeSelf);
+        Host.Run(2.5f, 0.02f);
+        Assert.False(hud.gos.activeSelf);
+    }
 }
