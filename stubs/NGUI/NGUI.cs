@@ -55,7 +55,6 @@ public abstract class UITweener : MonoBehaviour
     [SerializeField] bool forward = true;
     float last = -1f;
 
-    public float tweenFactor { get { return factor; } }
     protected abstract void OnUpdate(float f);
 
     void OnEnable() { last = Time.realtimeSinceStartup; }

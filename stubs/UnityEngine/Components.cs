@@ -66,8 +66,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     public static class Physics
@@ -147,7 +145,7 @@ namespace UnityEngine
             {
                 if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
                 float t = Cast(c, ray);
-                if (t >= 0 && t <= best) { best = t; hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(t), distance = t }; }
+                if (t >= 0 && t <= best) { best = t; hitInfo = new RaycastHit { collider = c }; }
             }
             return hitInfo.collider != null;
         }
@@ -375,7 +373,6 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public float volume { get { return volumeLevel; } set { volumeLevel = Mathf.Clamp01(value); } }
         public void Play() { isPlaying = clip != null; }
-        public void Stop() { isPlaying = false; }
     }
 
     public sealed class Animation : Behaviour
@@ -414,7 +411,6 @@ namespace UnityEngine
                 if (shared == null || shared.owner != this) shared = new Material(shared) { owner = this };
                 return shared;
             }
-            set { shared = value; }
         }
     }
 

@@ -56,7 +56,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return tf; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return activeFlag; } }
         public bool activeInHierarchy { get { return activeFlag && (tf.parent == null || tf.parent.gameObject.activeInHierarchy); } }
         public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
@@ -164,11 +163,9 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Pending { owner = this, method = methodName, at = Time.time + time, repeat = -1 }); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.Pending { owner = this, method = methodName, at = Time.time + time, repeat = repeatRate }); }
         public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(p => p.owner == this && p.method == methodName); }
-        public void CancelInvoke() { Engine.invokes.RemoveAll(p => p.owner == this); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)Engine.Call(this, methodName)); }
-        public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
     }
 
     public class YieldInstruction { }
