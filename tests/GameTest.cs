@@ -9,8 +9,9 @@ using Xunit;
 
 /// <summary>Each test starts as a new process on a fresh install: a clear engine, the game's static
 /// state as it loads, an empty save, and the build list of the start.</summary>
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
+
     static readonly List<(FieldInfo, object)> statics = new List<(FieldInfo, object)>();
 
     static GameTest()
@@ -21,6 +22,12 @@ public abstract class GameTest
             if (!type.ContainsGenericParameters)
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!f.IsLiteral && !f.IsInitOnly) statics.Add((f, f.GetValue(null)));
+    }
+
+    /// <summary>A script's exception is logged by the engine, as Unity does; here it fails the test.</summary>
+    public void Dispose()
+    {
+        Assert.Empty(Host.Errors);
     }
 
     protected GameTest()

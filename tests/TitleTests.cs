@@ -75,6 +75,7 @@ public class TitleTests : GameTest
         Host.LoadLevel(0);
         Assert.Contains("Adunion4Unity.closeBannerAd", Host.Log);
         Host.LoadLevel(4);
+        Host.Step();
         Assert.DoesNotContain("Adunion4Unity.showBannerAd 7", Host.Log);
         Assert.Equal(2, System.Linq.Enumerable.Count(Host.Log, line => line == "PaymentSDK.initPaymentSDK"));
 
