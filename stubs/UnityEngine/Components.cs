@@ -53,9 +53,9 @@ namespace UnityEngine
 
     public sealed class Rigidbody : Component
     {
-        public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
-        public bool useGravity { get; set; } = true;
+        [field: SerializeField] public Vector3 velocity { get; set; }
+        [field: SerializeField] public Vector3 angularVelocity { get; set; }
+        [field: SerializeField] public bool useGravity { get; set; } = true;
         public void AddForce(Vector3 force, ForceMode mode)
         {
             velocity += mode == ForceMode.Acceleration || mode == ForceMode.Force ? force * Time.deltaTime : force;
