@@ -29,6 +29,7 @@ public class BattleTests : GameTest
         Assert.Equal(UIManager.GameState.run, UIManager.gameState);
         Assert.Equal(300f, PlayerManager.playerMaxHP);
         Assert.Equal(300f, PlayerManager.playerHP);
+        Assert.Equal("Destroy  tanks:0/1", Find("Task0").GetComponent<UILabel>().text);
 
         enemy.transform.position = new Vector3(0, 0, 50);
         Host.Run(0.5f, 0.02f);

@@ -57,6 +57,12 @@ public class EndOfLevelTests : GameTest
             Assert.Equal(stars, UIManager.playMedal);
             UIManager.isShowGameOver = true;
         }
+        Host.Run(2.6f, 0.02f);
+        GameObject screen = Find("GameWin(Clone)");
+        Press(screen, "rest");
+        Press(screen, "nextLevel");
+        Host.Step(0.02f);
+        Assert.Equal(5, Application.loadedLevel);
     }
 
     [Fact]
@@ -78,6 +84,10 @@ public class EndOfLevelTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("currentAssistant"));
         Assert.False(ui.assistant_select.activeSelf);
         Assert.NotNull(Find("WinTip(Clone)"));
+        Host.Run(2f, 0.02f);
+        Press(Find("GameWin(Clone)"), "Refit");
+        Host.Step(0.02f);
+        Assert.Equal("UI", Application.loadedLevelName);
     }
 
     [Fact]
