@@ -1,6 +1,8 @@
-// The start: registers the build list, loads battle level 1 (build index 4) and plays it as a
-// player's hand would: holds the joystick toward the enemy, taps the enemy once for the guide, and
-// prints a line per simulated second until the level is won or the time limit passes.
+// The start: registers the build list, loads build index 0 as Unity does and plays as a player's hand
+// would: the title once loading brings it, start once the title's opening has ended, Start in the
+// garage, the first map, the level loading screen, then battle level 1 (build index 4): it holds the
+// joystick toward the enemy, taps the enemy once for the guide, and prints a line per simulated second
+// until the level is won or the time limit passes. It prints a line for each scene it reaches.
 using System;
 using UnityEngine;
 
@@ -12,9 +14,20 @@ public static class Program
     public static int Main()
     {
         Scenes.Register();
-        Host.LoadLevel(4);
-        Console.WriteLine("Loaded level {0} ({1}); save file: {2}", Application.loadedLevel, Application.loadedLevelName,
-            Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "the default");
+        Console.WriteLine("Save file: {0}", Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "the default");
+        Host.LoadLevel(0);
+        if (!Reach("Loading") || !Reach("Start")) return 1;
+        TweenPosition opening = GameObject.Find("StartUI").GetComponent<TweenPosition>();
+        while (opening.enabled) Host.Step(Frame);
+        Console.WriteLine("  the title's opening has ended: start");
+        Press("StartUI", "start");
+        if (!Reach("UI")) return 1;
+        Console.WriteLine("  garage: tank {0}, coins {1}: Start", UIShow.currentTank, UIManager.playCoins);
+        Press("UIShow", "JumpToMapUI");
+        if (!Reach("MapChoose")) return 1;
+        Console.WriteLine("  map {0}, medals {1}: start", GameObject.Find("Map").GetComponent<Map>().currentmap, UIManager.playMedal);
+        Press("Map", "gameStart");
+        if (!Reach("LoadUI") || !Reach("Level1")) return 1;
         GameObject enemy = GameObject.Find("EnemyTank");
         _npc npc = enemy.GetComponent<_npc>();
         UIManager.GameState state = UIManager.gameState;
@@ -88,6 +101,21 @@ public static class Program
         }
         Console.WriteLine("Time limit reached.");
         return 1;
+    }
+
+    /// <summary>Steps frames until the scene of that name is loaded, and prints it.</summary>
+    static bool Reach(string scene)
+    {
+        for (float t = 0; t < Limit && Application.loadedLevelName != scene; t += Frame) Host.Step(Frame);
+        Console.WriteLine("Scene {0} \"{1}\"", Application.loadedLevel, Application.loadedLevelName);
+        return Application.loadedLevelName == scene;
+    }
+
+    /// <summary>Taps a button as NGUI does: its handler gets the button object.</summary>
+    static void Press(string button, string handler)
+    {
+        GameObject go = GameObject.Find(button);
+        go.SendMessage(handler, go);
     }
 
     /// <summary>How many pooled objects whose name starts with one of the prefixes are in play.</summary>

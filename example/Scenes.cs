@@ -6,12 +6,19 @@ public static class Scenes
 {
     public const int EnemyLayer = 15;
 
-    /// <summary>The build list, with a builder for each battle level (indices 4 to 13).</summary>
+    /// <summary>The build list, with the builder of every scene in it; each scene also holds the
+    /// "ADManager" that the ad and billing services answer.</summary>
     public static void Register()
     {
         Host.SetBuildList("Loading", "Start", "UI", "MapChoose", "Level1", "Level2", "Level3", "Level4", "Level5",
             "Level6", "Level7", "Level8", "Level9", "Level10", "LoadUI", "Shop");
-        for (int level = 4; level <= 13; level++) Host.SetBuilder(level, Battle);
+        System.Action[] builders = { Splash, Title, Garage, MapChoice, Battle, Battle, Battle, Battle, Battle, Battle,
+            Battle, Battle, Battle, Battle, LoadScreen, ShopScene };
+        for (int level = 0; level < builders.Length; level++)
+        {
+            System.Action build = builders[level];
+            Host.SetBuilder(level, () => { build(); Make<JoyUnitySdkDemo>("ADManager"); });
+        }
     }
 
     public static GameObject Obj(string name, GameObject parent = null, bool active = true)
@@ -116,6 +123,7 @@ public static class Scenes
         win.getCoins = Makes<UILabel>("Coins", 5, win.gameObject);
         win.stars = Objs("Star", 3, win.gameObject);
         win.map = Make<UISprite>("Map", win.gameObject);
+        win.score = Opening(win.gameObject);
         return win.gameObject;
     }
 
@@ -124,7 +132,17 @@ public static class Scenes
         GameFail1 fail = Make<GameFail1>("GameFail");
         fail.getCoins = Makes<UILabel>("Coins", 5, fail.gameObject);
         fail.map = Make<UISprite>("Map", fail.gameObject);
+        fail.score = Opening(fail.gameObject);
         return fail.gameObject;
+    }
+
+    /// <summary>A screen's opening tween: at its end the screen's rest() lets its buttons act.</summary>
+    static TweenPosition Opening(GameObject screen)
+    {
+        TweenPosition tween = screen.AddComponent<TweenPosition>();
+        tween.eventReceiver = screen;
+        tween.callWhenFinished = "rest";
+        return tween;
     }
 
     static GameObject Pause(GameObject uiRoot)
@@ -158,6 +176,160 @@ public static class Scenes
         return shop.gameObject;
     }
 
+    /// <summary>Scene 0: the loading screen.</summary>
+    public static void Splash()
+    {
+        Loading loading = Make<Loading>("Loading");
+        loading.loadEnter = new[] { Obj("LoadingView", loading.gameObject).transform, Obj("EnterView", loading.gameObject).transform };
+        loading.LoadBar = Obj("Bar", loading.gameObject).transform;
+    }
+
+    /// <summary>Scene 1, the title: its buttons act after the opening tween.</summary>
+    public static void Title()
+    {
+        GameObject root = Obj("UI Root");
+        StartUI start = Make<StartUI>("StartUI", root);
+        start.move = Host.MarkAsset(Make<MOVE>("Move").gameObject);
+        start.parent = Obj("MoveParent", root);
+        Opening(start.gameObject);
+        UIStart title = Make<UIStart>("UIStart", root);
+        title.startUI = Obj("StartPanel", root);
+        title.exitUI = Obj("ExitPanel", root, false);
+        MainMenu menu = Make<MainMenu>("MainMenu", root);
+        menu.gameObject.AddComponent<Animation>();
+        menu.scaleTrans = new[] { Make<TweenScale>("Button0", menu.gameObject).transform, Make<TweenScale>("Button1", menu.gameObject).transform };
+        foreach (Transform button in menu.scaleTrans)
+        {
+            button.localScale = Vector3.zero;
+            button.GetComponent<TweenScale>().enabled = false;
+        }
+        Make<Mask>("Mask", root).mask = Make<UISprite>("MaskSprite", root);
+    }
+
+    /// <summary>Scene 2, "UI": the garage (tank display with its two tween groups, refit panel with
+    /// upgrades, drones, bank), the settings panel and the tank pages.</summary>
+    public static void Garage()
+    {
+        UIManager ui = Manager(Obj("UI Root"), 1);
+        GameObject root = ui.UIParent;
+        UIShow show = Make<UIShow>("UIShow", root);
+        show.liftUI = Obj("Gift", root, false);
+        show.liftButton = Obj("GiftButton", root);
+        show.Bank = ui.bank;
+        show.tankCamera = Obj("TankCamera");
+        show.RefitButton = Obj("RefitButton", root);
+        show.refitShow = Obj("Refit", root, false);
+        show.TankUI = Obj("TankUI", root);
+        show.buyTank = Obj("BuyTank", root, false);
+        show.tankPrice = Make<UILabel>("Price", show.buyTank);
+        show.sprites = Makes<UISprite>("Tab", 2, root);
+        show.playCoin = Make<UILabel>("Coins", root);
+        show.tanks = Objs("Tank", 3, root);
+        show.assistant = Objs("Drone", 3, root);
+        show.selectTankUI = Obj("SelectTank", root);
+        show.selectAssistUI = Obj("SelectDrone", root, false);
+        show.assistanPoint = Objs("DronePoint", 5, show.selectAssistUI);
+        show.sliders = Makes<UISprite>("Bar", 4, root);
+        show.tween = Make<UIPlayTween>("PlayTween", root);
+        show.tween.tweenTarget = Obj("Display", root);
+        for (int group = 0; group < 2; group++)
+        {
+            TweenScale tween = Make<TweenScale>("Tween" + group, show.tween.tweenTarget);
+            tween.enabled = false;
+            tween.duration = 0.3f;
+            tween.tweenGroup = group;
+            tween.eventReceiver = show.gameObject;
+            tween.callWhenFinished = group == 0 ? "tweenAnimationU" : "rest";
+        }
+        show.startButton = Obj("StartButton", root);
+        show.up_assistan_price = Make<UILabel>("DronePrice", root);
+        show.selectButton = Objs("Select", 2, root, true);
+        show.effect = Host.MarkAsset(Obj("UpgradeEffect"));
+
+        selectTank upgrades = Make<selectTank>("Upgrades", show.refitShow);
+        upgrades.levels = Objs("Level", 3, upgrades.gameObject);
+        upgrades.tankComponent = Objs("Part", 4, upgrades.gameObject);
+        upgrades.tankComponent[0].SetActive(true);
+        upgrades.clickButton = Objs("Arrow", 2, upgrades.gameObject, true);
+        upgrades.effect = show.effect;
+        upgrades.up_tank_price = Make<UILabel>("UpgradePrice", upgrades.gameObject);
+        upgrades.myUIShow = show;
+        upgrades.tanks = new tankeLeve[3];
+        for (int i = 0; i < 3; i++)
+        {
+            upgrades.tanks[i] = show.tanks[i].AddComponent<tankeLeve>();
+            upgrades.tanks[i].tanke_Type = i;
+            upgrades.tanks[i].dz = Objs("Armor", 4, show.tanks[i]);
+            upgrades.tanks[i].sp = Objs("Turret", 4, show.tanks[i]);
+        }
+        Settings(ui);
+        TankPages(root);
+    }
+
+    static void Settings(UIManager ui)
+    {
+        Setting setting = Make<Setting>("Setting", ui.UIParent);
+        setting.lang = Makes<UISprite>("Lang", 2, setting.gameObject);
+        setting.qualityOption = Makes<UISprite>("Quality", 2, setting.gameObject);
+        setting.musicSlider = Makes<UISlider>("Volume", 2, setting.gameObject);
+        setting.musicSlider[0].functionName = "MusicChange";
+        setting.musicSlider[1].functionName = "SoundChange";
+        foreach (UISlider slider in setting.musicSlider) slider.eventReceiver = ui.gameObject;
+        setting.switcher = Makes<LangBel>("Text", 2, setting.gameObject);
+        foreach (LangBel text in setting.switcher)
+        {
+            text.label = text.gameObject.AddComponent<UILabel>();
+            text.nameCN = "CN " + text.name;
+            text.nameEN = "EN " + text.name;
+        }
+        GameQuality quality = Make<GameQuality>("GameQuality", ui.UIParent);
+        quality.qualityOption = Makes<UISprite>("Option", 2, quality.gameObject);
+        quality.qualityTT = quality.gameObject.AddComponent<TweenTransform>();
+        quality.qualityTT.enabled = false;
+        GameMode mode = Make<GameMode>("GameMode", ui.UIParent);
+        mode.modeOption = Makes<UISprite>("Option", 2, mode.gameObject);
+        mode.modeTP = mode.gameObject.AddComponent<TweenPosition>();
+        mode.modeTP.enabled = false;
+        foreach (string button in new[] { "Chinese", "English", "High", "Low", "Normal", "Survive" }) Obj(button, ui.UIParent);
+    }
+
+    static void TankPages(GameObject root)
+    {
+        SelectTanks pages = Make<SelectTanks>("SelectTanks", root);
+        pages.tankPageCollider = new[] { Collider<BoxCollider>(Obj("PageLeft", pages.gameObject), false), Collider<BoxCollider>(Obj("PageRight", pages.gameObject), false) };
+        pages.tankPageSprite = new[] { pages.tankPageCollider[0].gameObject.AddComponent<UISprite>(), pages.tankPageCollider[1].gameObject.AddComponent<UISprite>() };
+        pages.tankPage = Makes<UISprite>("Page", 4, pages.gameObject);
+        pages.PCTank = Makes<UISprite>("PageTank", 2, pages.gameObject);
+        Make<PriceCost>("PriceCost", pages.gameObject).l = Make<UILabel>("PriceLabel", pages.gameObject);
+    }
+
+    /// <summary>Scene 3, "MapChoose".</summary>
+    public static void MapChoice()
+    {
+        Map map = Make<Map>("Map");
+        map.mapButton = Objs("Arrow", 2, map.gameObject, true);
+        map.moveMap = Obj("Strip", map.gameObject);
+        map.maps = Objs("Map", 10, map.moveMap, true);
+        map.map_point = Objs("Point", 10, map.gameObject);
+        map.play_medal = Make<UILabel>("Medals", map.gameObject);
+        map.Mapmedal = Make<UILabel>("Needed", map.gameObject);
+        map.tips = Obj("Tip", map.gameObject, false);
+        map.stars = Objs("Star", 30, map.gameObject);
+    }
+
+    /// <summary>Scene 14, "LoadUI".</summary>
+    public static void LoadScreen()
+    {
+        Make<Load>("Load").loadSlide = Make<UISprite>("LoadBar");
+    }
+
+    /// <summary>Scene 15, "Shop": the shop with its bank panel; its UIManager reads the save.</summary>
+    public static void ShopScene()
+    {
+        UIManager ui = Manager(Obj("UI Root"), 1);
+        ui.Shop.SetActive(true);
+    }
+
     /// <summary>The battle HUD.</summary>
     static GameScene Hud(UIManager ui, GameObject goal)
     {
@@ -184,8 +356,9 @@ public static class Scenes
         return hud;
     }
 
-    /// <summary>The player's tank prefab: Weapons, player, motor, controller with joystick prefabs.</summary>
-    public static Transform PlayerTank()
+    /// <summary>The player's tank prefab of a tank type: Weapons, player, motor, controller with
+    /// joystick prefabs.</summary>
+    public static Transform PlayerTank(int type)
     {
         GameObject tank = Obj("PlayerTank");
         tank.tag = "PC";
@@ -202,6 +375,7 @@ public static class Scenes
         TankMovementMotor motor = tank.AddComponent<TankMovementMotor>();
         motor.armors = new Transform[4];
         Weapons weapons = tank.AddComponent<Weapons>();
+        weapons.tanke_Type = type;
         weapons.weapons = new Transform[4];
         weapons.attribute = new Attribute[4];
         weapons.dz = Objs("Armor", 4, tank);
@@ -218,6 +392,8 @@ public static class Scenes
             flash.fireRender = muzzle.AddComponent<Renderer>();
             TweenPosition recoil = gun.AddComponent<TweenPosition>();
             recoil.enabled = false;
+            recoil.from = gun.transform.localPosition;
+            recoil.to = recoil.from - new Vector3(0, 0, 0.5f);
             weapons.attribute[level] = new Attribute { bulletIndex = level, bulletPos = new[] { muzzle.transform }, gunTP = new[] { recoil }, muzzle = new[] { flash } };
         }
         weapons.bulletPos = new[] { weapons.weapons[0], weapons.weapons[0] };
@@ -347,6 +523,7 @@ public static class Scenes
         npc.bloodBarPrefab = Host.MarkAsset(Make<UISlider>("BloodBar").gameObject);
         npc_ai ai = unit.AddComponent<npc_ai>();
         ai.npc = npc;
+        ai.direction = new bool[5];
         ai.leftFront = Obj("LeftFront", unit).transform;
         ai.leftFront.localPosition = new Vector3(-10, 0, 10);
         ai.rightFront = Obj("RightFront", unit).transform;
@@ -374,7 +551,6 @@ public static class Scenes
         uiCamera.gameObject.AddComponent<UICamera>();
         UIManager ui = Manager(uiCamera.gameObject, 0);
         ui.targetKill = 1;
-        Make<JoyUnitySdkDemo>("ADManager");
 
         ObjectBuffer pool = Pool(Obj("ObjectBuffer"));
         RoadPath road = Make<RoadPath>("RoadPath");
@@ -394,7 +570,7 @@ public static class Scenes
         manager.comboTime = 10;
         manager.mapCamera = Obj("MapCamera");
         manager.birthPos = Obj("BirthPos").transform;
-        manager.playerPrefab = new[] { PlayerTank(), PlayerTank(), PlayerTank() };
+        manager.playerPrefab = new[] { PlayerTank(0), PlayerTank(1), PlayerTank(2) };
         manager.playerExplo = Host.MarkAsset(Obj("PlayerExplosion"));
         manager.helpers = Objs("Helper", 3, manager.gameObject);
     }

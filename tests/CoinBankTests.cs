@@ -9,7 +9,7 @@ public class CoinBankTests : GameTest
     void BuildBank()
     {
         UIManager ui = MenuManager();
-        Host.Build(() => sdk = Scenes.Make<JoyUnitySdkDemo>("ADManager").gameObject);
+        sdk = Find("ADManager");
         bankPanel = ui.bank.GetComponent<bank>();
         ui.showbank();
         UIManager.playCoins = 0;

@@ -26,19 +26,18 @@ public class EndOfLevelTests : GameTest
         Host.Run(0.8f, 0.02f);
         Assert.False(second.activeSelf);
         Assert.NotNull(Find("WinTip(Clone)"));
-        Host.Run(3f, 0.02f);
+        Host.Run(2f, 0.02f);
         Assert.Null(Find("WinTip(Clone)"));
         GameWin screen = Find("GameWin(Clone)").GetComponent<GameWin>();
+        Press(screen.gameObject, "nextLevel");
+        Host.Run(1f, 0.02f);
+        Assert.Equal(4, Application.loadedLevel);
         Assert.Equal("100", screen.getCoins[0].text);
         Assert.Equal("30", screen.getCoins[1].text);
         Assert.True(screen.stars[1].activeSelf);
         Assert.False(screen.stars[2].activeSelf);
         Assert.Equal(won, UIManager.playCoins);
 
-        Press(screen.gameObject, "nextLevel");
-        Host.Step(0.02f);
-        Assert.Equal(4, Application.loadedLevel);
-        Press(screen.gameObject, "rest");
         Press(screen.gameObject, "nextLevel");
         Host.Step(0.02f);
         Assert.Equal("MapChoose", Application.loadedLevelName);
@@ -57,10 +56,8 @@ public class EndOfLevelTests : GameTest
             Assert.Equal(stars, UIManager.playMedal);
             UIManager.isShowGameOver = true;
         }
-        Host.Run(2.6f, 0.02f);
-        GameObject screen = Find("GameWin(Clone)");
-        Press(screen, "rest");
-        Press(screen, "nextLevel");
+        Host.Run(3.6f, 0.02f);
+        Press(Find("GameWin(Clone)"), "nextLevel");
         Host.Step(0.02f);
         Assert.Equal(5, Application.loadedLevel);
     }
@@ -122,7 +119,7 @@ public class EndOfLevelTests : GameTest
         Press(screen, "nextLevel");
         Host.Step(0.02f);
         Assert.Equal(coins, UIManager.playCoins);
-        Press(screen, "rest");
+        Host.Run(1f, 0.02f);
         Press(screen, "nextLevel");
         Host.Step(0.02f);
         Assert.Equal(4, Application.loadedLevel);

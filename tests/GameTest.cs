@@ -39,12 +39,12 @@ public abstract class GameTest : IDisposable
         Scenes.Register();
     }
 
-    /// <summary>A scene that holds only a UIManager with its panels, as the menus' scenes do.</summary>
+    /// <summary>Loads the garage's scene, "UI", and gives its UIManager.</summary>
     protected static UIManager MenuManager()
     {
-        UIManager ui = null;
-        Host.Build(() => ui = Scenes.Manager(Scenes.Obj("UI Root"), 1));
-        return ui;
+        Host.LoadLevel(2);
+        Host.Step();
+        return UIManager.UIMANAGER;
     }
 
     /// <summary>Loads a battle level and plays it until the prompt has gone and the tank is born.</summary>

@@ -7,9 +7,9 @@ public class GarageTests : GameTest
 
     void OpenGarage(int coins)
     {
-        Host.SetBuilder(2, () => show = Screens.Garage());
         Host.LoadLevel(2);
         Host.Step();
+        show = Find("UIShow").GetComponent<UIShow>();
         UIManager.playCoins = coins;
     }
 

@@ -5,12 +5,10 @@ public class MapTests : GameTest
 {
     Map OpenMap(int medals)
     {
-        Map map = null;
         PlayerPrefs.SetInt("playmedal", medals);
-        Host.SetBuilder(3, () => map = Screens.MapChoice());
         Host.LoadLevel(3);
         Host.Step();
-        return map;
+        return Find("Map").GetComponent<Map>();
     }
 
     [Fact]
@@ -60,10 +58,9 @@ public class MapTests : GameTest
     [Fact]
     public void TheLoadingBarGrowsAndTheChosenLevelLoadsAfterTwoSeconds()
     {
-        UISprite bar = null;
-        Host.SetBuilder(14, () => bar = Scenes.Make<Load>("Load").loadSlide = Scenes.Make<UISprite>("Bar"));
         UIManager.currentmap = 2;
         Host.LoadLevel(14);
+        UISprite bar = Find("Load").GetComponent<Load>().loadSlide;
         Host.Run(1f, 0.02f);
         Assert.InRange(bar.width, 480, 520);
         Host.Run(1.2f, 0.02f);

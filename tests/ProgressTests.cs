@@ -25,6 +25,7 @@ public class ProgressTests : GameTest
         UIManager.levelStarNum[4] = 0;
 
         Host.Clear();
+        Scenes.Register();
         MenuManager();
         Assert.Equal(1234, UIManager.playCoins);
         Assert.Equal(3, UIManager.bloodLevel);

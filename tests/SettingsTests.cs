@@ -6,13 +6,8 @@ public class SettingsTests : GameTest
     [Fact]
     public void LanguageQualityModeAndVolumeAreSetFromTheirButtonsAndSliders()
     {
-        UIManager ui = null;
-        Setting setting = null;
-        Host.Build(() =>
-        {
-            ui = Scenes.Manager(Scenes.Obj("UI Root"), 1);
-            setting = Screens.Settings(ui);
-        });
+        UIManager ui = MenuManager();
+        Setting setting = Find("Setting").GetComponent<Setting>();
         setting.gameObject.SendMessage("ChangeLang", Find("English"));
         Assert.Equal("English", UIManager.currentLang);
         Assert.True(setting.lang[1].enabled);
@@ -53,9 +48,9 @@ public class SettingsTests : GameTest
     [Fact]
     public void TankPagesStayWithinZeroToThreeDimmingTheArrowAtEachEndAndThePriceFollows()
     {
-        SelectTanks pages = null;
-        Host.Build(() => pages = Screens.TankPages());
+        Host.LoadLevel(2);
         Host.Step();
+        SelectTanks pages = Find("SelectTanks").GetComponent<SelectTanks>();
         GameObject left = Find("PageLeft"), right = Find("PageRight");
         pages.gameObject.SendMessage("SelectTank", left);
         Assert.Equal(0, SelectTanks.currentTankPage);
@@ -73,10 +68,9 @@ public class SettingsTests : GameTest
         Assert.Equal("UI_PageNumber02", pages.tankPage[3].spriteName);
         Assert.Equal("UI_PCTank04", pages.PCTank[1].spriteName);
 
-        PriceCost price = null;
-        Host.Build(() => (price = Scenes.Make<PriceCost>("Price")).l = Scenes.Make<UILabel>("PriceLabel"));
+        Host.LoadLevel(2);
         Host.Step();
-        Assert.Equal("cost\n8000$?", price.l.text);
+        Assert.Equal("cost\n8000$?", Find("PriceLabel").GetComponent<UILabel>().text);
     }
 
     [Fact]

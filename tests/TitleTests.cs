@@ -6,10 +6,9 @@ public class TitleTests : GameTest
     [Fact]
     public void TheTitleStartsOnlyAfterRestSwapsTheExitPanelAndReachesTheSdks()
     {
-        StartUI start = null;
-        Host.SetBuilder(1, () => start = Screens.Title());
         Host.LoadLevel(1);
         Host.Step();
+        StartUI start = Find("StartUI").GetComponent<StartUI>();
         Assert.Contains("Adunion4Unity.showBannerAd 7", Host.Log);
         Assert.NotNull(Find("Move(Clone)"));
         UIStart title = Find("UIStart").GetComponent<UIStart>();
@@ -31,7 +30,7 @@ public class TitleTests : GameTest
         Press(start.gameObject, "start");
         Host.Step();
         Assert.Equal(1, Application.loadedLevel);
-        Press(start.gameObject, "rest");
+        Host.Run(1f);
         Press(start.gameObject, "start");
         Host.Step();
         Assert.Equal("UI", Application.loadedLevelName);
@@ -40,7 +39,6 @@ public class TitleTests : GameTest
     [Fact]
     public void ExitShowsTheExitAdAndQuitsAndTheShopButtonLoadsTheShop()
     {
-        Host.SetBuilder(1, () => Screens.Title());
         Host.LoadLevel(1);
         Press(Find("StartUI"), "exit");
         Assert.Contains("Adunion4Unity.showInterstitialAd gameexit", Host.Log);
@@ -53,7 +51,6 @@ public class TitleTests : GameTest
     [Fact]
     public void TheMenuPlaysItsIntroTweensOrShowsItsButtonsAtFullSize()
     {
-        Host.SetBuilder(1, () => Screens.Title());
         Host.LoadLevel(1);
         Host.Step();
         MainMenu menu = Find("MainMenu").GetComponent<MainMenu>();
@@ -71,15 +68,12 @@ public class TitleTests : GameTest
     [Fact]
     public void TheBannerClosesAtLevelZeroAndStaysOffInBattleAndTheMaskFadesOut()
     {
-        Host.SetBuilder(0, () => Scenes.Make<JoyUnitySdkDemo>("ADManager"));
         Host.LoadLevel(0);
         Assert.Contains("Adunion4Unity.closeBannerAd", Host.Log);
         Host.LoadLevel(4);
-        Host.Step();
         Assert.DoesNotContain("Adunion4Unity.showBannerAd 7", Host.Log);
         Assert.Equal(2, System.Linq.Enumerable.Count(Host.Log, line => line == "PaymentSDK.initPaymentSDK"));
 
-        Host.SetBuilder(1, () => Screens.Title());
         Host.LoadLevel(1);
         UISprite mask = Find("MaskSprite").GetComponent<UISprite>();
         Host.Run(50 / 30f);
@@ -91,10 +85,8 @@ public class TitleTests : GameTest
     [Fact]
     public void TheLoadingScreenLoadsTheTitleAsynchronously()
     {
-        Loading loading = null;
-        Host.SetBuilder(0, () => loading = Screens.Splash());
-        Host.SetBuilder(1, () => Screens.Title());
         Host.LoadLevel(0);
+        Loading loading = Find("Loading").GetComponent<Loading>();
         Assert.Equal(0, Application.loadedLevel);
         Host.Step();
         Assert.Equal(Vector3.one, loading.loadEnter[0].localScale);
