@@ -97,9 +97,8 @@ public class GameFail1 : MonoBehaviour {
 
     private void OnDisable()
     {
-        // Coins are paid when this screen is disabled; gold counts ten times here though the
-        // screen shows it once.
-        UIManager.playCoins+=PlayerManager.playerGoldNum*10+PlayerManager.killNum*10+PlayerManager.combeCount*20;
+        // Coins are paid when this screen is disabled: the total that the screen showed.
+        UIManager.playCoins+=PlayerManager.playerGoldNum+PlayerManager.killNum*10+PlayerManager.combeCount*20;
         UIManager.SaveData();
     }
 

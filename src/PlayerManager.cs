@@ -55,9 +55,6 @@ public class PlayerManager : MonoBehaviour {
         currentTank = UIManager.currentTank;
         combeCount = 0;
         playerState = PlayerState.birth;
-		// This captures the Transform left from before this tank spawns; birth replaces
-		// playerTransform later without updating this copy.
-		ptTargetTransform = playerTransform;
         saveNum = killNum = 0;
         killTransport = 0;
 
@@ -157,10 +154,11 @@ public class PlayerManager : MonoBehaviour {
         {
             //出生。
             case PlayerState.birth:
-                // Max health is 300 plus 400 per armour step read from the tank table; a table
-                // value of 2 gives 300 + 800 = 1100, and current health starts full.
-                playerHP = playerMaxHP = 300 + 400 * (int)UIManager.TankSlide[UIManager.currentTank, 3, UIManager.playerAttribute[UIManager.currentTank].ArmorLevel];
+                // Max health is 300 plus 400 times the armour value read from the tank table; a table
+                // value of 0.7 gives 300 + 280 = 580, and current health starts full.
+                playerHP = playerMaxHP = (int)(300 + 400 * UIManager.TankSlide[UIManager.currentTank, 3, UIManager.playerAttribute[UIManager.currentTank].ArmorLevel]);
                playerTransform = (Transform)Instantiate(playerPrefab[UIManager.currentTank], birthPos.position, birthPos.rotation);
+                ptTargetTransform = playerTransform;
                 WeaponsScript = playerTransform.GetComponent<Weapons>();
                 
                 playerTransform.GetComponent<player>().comboTime = comboTime;

@@ -67,23 +67,25 @@ public class SelectTanks : MonoBehaviour
 		if(currentTankPage == 0)
 		{
 			PCTank[0].spriteName = "UI_PCTank01";
-            // Alpha is never set back to 1 here, so a slot hidden on one page stays hidden after
-            // paging back.
+            PCTank[0].alpha = 1;
             PCTank[1].alpha = 0;
 		}
 		else if(currentTankPage == 1)
 		{
 			PCTank[0].spriteName = "UI_PCTank02";
+            PCTank[0].alpha = 1;
             PCTank[1].alpha = 0;
 		}
 		else if(currentTankPage == 2)
 		{
 			PCTank[1].spriteName = "UI_PCTank03";
+            PCTank[1].alpha = 1;
             PCTank[0].alpha = 0;
 		}
 		else
 		{
 			PCTank[1].spriteName ="UI_PCTank04";
+            PCTank[1].alpha = 1;
             PCTank[0].alpha = 0;
 		}
 	}

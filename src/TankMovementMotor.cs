@@ -42,7 +42,7 @@ public class TankMovementMotor : MovementMotor {
 		else {
 			// Otherwise it is 50 plus 60 times the TankSlide entry for the speed level, e.g. an
 			// entry of 0.5 gives 80.
-			tempMove = movementDirection * (50+ 60*UIManager.TankSlide[UIManager.currentTank,3,UIManager.playerAttribute[UIManager.currentTank].moveSpeedLevel]);
+			tempMove = movementDirection * (50+ 60*UIManager.TankSlide[UIManager.currentTank,2,UIManager.playerAttribute[UIManager.currentTank].moveSpeedLevel]);
 		}
 		Vector3 velocityChange = (tempMove - rigidbody.velocity);
 		// With gravity on, vertical speed is left to gravity.

@@ -588,6 +588,7 @@ public class UIManager : MonoBehaviour
     } 
 
     void CloseUnlockTip() { 
+        NGUITools.Destroy(unlockTip);
     } 
 
     /// <summary>

@@ -69,6 +69,9 @@ public class UIShow : MonoBehaviour {
 		myUIshow = this;
 		isrotate = true;
 		UIManager.GetData ();
+		currentTank = UIManager.currentTank;
+		selectButton[0].SetActive(currentTank != 0);
+		selectButton[1].SetActive(currentTank != 2);
 		foreach(GameObject tran in tanks) {
 			tran.SetActive(false);
 		}

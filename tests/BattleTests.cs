@@ -20,6 +20,8 @@ public class BattleTests : GameTest
     [Fact]
     public void PlayWaitsForThePromptAndUnitsWaitForTheGuideTap()
     {
+        PlayerPrefs.SetInt("tankIndex", 2);
+        PlayerPrefs.SetInt("ArmorLevel2", 1);
         Host.LoadLevel(4);
         GameObject enemy = Find("EnemyTank");
         Host.Run(3.9f, 0.02f);
@@ -27,8 +29,9 @@ public class BattleTests : GameTest
         Assert.True(PlayerManager.playerTransform == null);
         Host.Run(0.2f, 0.02f);
         Assert.Equal(UIManager.GameState.run, UIManager.gameState);
-        Assert.Equal(300f, PlayerManager.playerMaxHP);
-        Assert.Equal(300f, PlayerManager.playerHP);
+        Assert.Equal(300 + 400 * 0.8f, PlayerManager.playerMaxHP);
+        Assert.Equal(PlayerManager.playerMaxHP, PlayerManager.playerHP);
+        Assert.Equal(2, PlayerManager.WeaponsScript.tanke_Type);
         Assert.Equal("Destroy  tanks:0/1", Find("Task0").GetComponent<UILabel>().text);
 
         enemy.transform.position = new Vector3(0, 0, 50);
@@ -45,8 +48,11 @@ public class BattleTests : GameTest
         Host.SetTouch(Vector3.zero, false);
         Assert.True(UIManager.canRun);
         Assert.Equal(1, PlayerPrefs.GetInt("firstClick"));
+        Host.Step(0.02f);
+        Host.SetTouch(new Vector3(187, 306, 0), true);
         Host.Run(1f, 0.02f);
         Assert.NotEqual(held, enemy.transform.position);
+        Assert.Equal((50 + 60 * 0.4f) * 45 / 50, PlayerManager.playerTransform.rigidbody.velocity.magnitude, 0);
     }
 
     [Fact]
@@ -54,7 +60,7 @@ public class BattleTests : GameTest
     {
         StartBattle();
         Vector3 tank = PlayerManager.playerTransform.position;
-        PlayerManager.playerHP = 100;
+        PlayerManager.playerHP = PlayerManager.playerMaxHP - 200;
         UIManager.bloodLevel = 2;
         UIManager.speedLevel = 1;
         ObjectBuffer.InstantiateObject(8, tank, Quaternion.identity);
@@ -62,11 +68,11 @@ public class BattleTests : GameTest
         ObjectBuffer.InstantiateObject(20, tank, Quaternion.identity);
         Host.Step(0.02f);
         Assert.Equal(10, PlayerManager.playerGoldNum);
-        Assert.Equal(240f, PlayerManager.playerHP);
+        Assert.Equal(PlayerManager.playerMaxHP - 60, PlayerManager.playerHP);
         Assert.Equal(10f, UIManager.speedProp, 1);
         ObjectBuffer.InstantiateObject(9, tank, Quaternion.identity);
         Host.Step(0.02f);
-        Assert.Equal(300f, PlayerManager.playerHP);
+        Assert.Equal(PlayerManager.playerMaxHP, PlayerManager.playerHP);
     }
 
     [Fact]
@@ -75,14 +81,14 @@ public class BattleTests : GameTest
         StartBattle();
         UIManager.shieldProp = 5;
         PlayerManager.ApplyNPCDamage(50);
-        Assert.Equal(300f, PlayerManager.playerHP);
+        Assert.Equal(460f, PlayerManager.playerHP);
         UIManager.shieldProp = 0;
         PlayerManager.ApplyNPCDamage(50);
-        Assert.Equal(250f, PlayerManager.playerHP);
+        Assert.Equal(410f, PlayerManager.playerHP);
         Assert.Equal(Color.red.g, PlayerManager.playerTransform.GetComponent<Renderer>().material.color.g);
         PlayerManager.playerTransform.gameObject.SetActive(false);
         PlayerManager.ApplyNPCDamage(50);
-        Assert.Equal(250f, PlayerManager.playerHP);
+        Assert.Equal(410f, PlayerManager.playerHP);
     }
 
     [Fact]

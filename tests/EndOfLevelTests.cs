@@ -119,13 +119,13 @@ public class EndOfLevelTests : GameTest
         Press(screen, "nextLevel");
         Host.Step(0.02f);
         Assert.Equal(coins, UIManager.playCoins);
-        Host.Run(1f, 0.02f);
+        Host.Run(2f, 0.02f);
+        Assert.Equal("70", screen.GetComponent<GameFail1>().getCoins[4].text);
         Press(screen, "nextLevel");
         Host.Step(0.02f);
         Assert.Equal(4, Application.loadedLevel);
         Assert.True(screen == null);
-        Assert.Equal(coins + 300 + 20 + 20, PlayerPrefs.GetInt("playcoins"));
-        Assert.Equal(coins + 340, UIManager.playCoins);
+        Assert.Equal(coins + 70, PlayerPrefs.GetInt("playcoins"));
     }
 
     [Fact]

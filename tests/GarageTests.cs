@@ -63,8 +63,13 @@ public class GarageTests : GameTest
     [Fact]
     public void BackLeavesForTheTitleAndTheThirdTankCosts20000()
     {
+        PlayerPrefs.SetInt("tankIndex", 2);
         OpenGarage(0);
-        UIShow.currentTank = 2;
+        Assert.Equal(2, UIShow.currentTank);
+        Assert.True(show.tanks[2].activeSelf);
+        Assert.False(show.tanks[0].activeSelf);
+        Assert.False(show.selectButton[1].activeSelf);
+        Assert.True(show.selectButton[0].activeSelf);
         show.buyTank.SetActive(true);
         Host.Step();
         Assert.Equal("20000", show.tankPrice.text);

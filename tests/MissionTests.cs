@@ -175,12 +175,12 @@ public class MissionTests : GameTest
         });
         Host.Run(2f, 0.02f);
         Assert.False(turret.bullet_flower.enabled);
-        Assert.Equal(300f, PlayerManager.playerHP);
+        Assert.Equal(460f, PlayerManager.playerHP);
         Tank.position += new Vector3(0, 0, 30);
         Host.Run(1.5f, 0.02f);
         Assert.True(turret.isShoot);
         Assert.Equal(Tank, turret.bullet_flower._play);
-        Assert.Equal(290f, PlayerManager.playerHP);
+        Assert.Equal(450f, PlayerManager.playerHP);
 
         int score = PlayerManager.playerScoreNum;
         turret.gameObject.SendMessage("ApplyPlayDamage", 100);
@@ -245,7 +245,7 @@ public class MissionTests : GameTest
         Assert.Equal(100f - 70f, enemy._currentHealth);
         Assert.False(mine.gameObject.activeSelf);
         Assert.False(mine.enabled);
-        Assert.Equal(270f, PlayerManager.playerHP);
+        Assert.Equal(430f, PlayerManager.playerHP);
         Assert.False(enemyMine.gameObject.activeSelf);
     }
 
@@ -272,11 +272,14 @@ public class MissionTests : GameTest
             steering.rightFront = Obj("RightFront", ally.gameObject).transform;
             steering.rightFront.localPosition = new Vector3(10, 0, 10);
         });
+        PlayerManager.WeaponsScript.enabled = false;
         Host.Step(0.02f);
         Assert.Equal(TankMoveController.playCtroller.friendPoint[0], ally.friend_target);
         Host.Run(0.7f, 0.02f);
         Assert.Equal(Find("EnemyTank").transform, ally.shootTarget);
         Assert.True(ally._bullet.enabled);
+        Host.Run(1f, 0.02f);
+        Assert.Equal(90, Find("EnemyTank").GetComponent<_npc>()._currentHealth);
         Find("EnemyTank").SetActive(false);
         Host.Step(0.02f);
         Assert.False(ally._bullet.enabled);
@@ -304,7 +307,6 @@ public class MissionTests : GameTest
     public void ThePartnerMarksEnemySensorsItTouchesSteersByItsFlagsAndLeavesWhenPlayStops()
     {
         StartBattle();
-        PlayerManager.ptTargetTransform = Tank;
         GameObject enemy = Find("EnemyTank");
         patenAI partner = null;
         Host.Build(() =>
@@ -363,7 +365,7 @@ public class MissionTests : GameTest
         Vector3 from = infantry.transform.position;
         Host.Run(1.1f, 0.02f);
         Assert.True(infantry.bullet_flower.enabled);
-        Assert.Equal(290f, PlayerManager.playerHP);
+        Assert.Equal(450f, PlayerManager.playerHP);
         Assert.True(Vector3.Distance(infantry.transform.position, Tank.position) < Vector3.Distance(from, Tank.position));
     }
 

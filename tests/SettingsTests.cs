@@ -67,6 +67,8 @@ public class SettingsTests : GameTest
         Assert.Equal("UI_PageNumber01", pages.tankPage[0].spriteName);
         Assert.Equal("UI_PageNumber02", pages.tankPage[3].spriteName);
         Assert.Equal("UI_PCTank04", pages.PCTank[1].spriteName);
+        Assert.Equal(1f, pages.PCTank[1].alpha);
+        Assert.Equal(0f, pages.PCTank[0].alpha);
 
         Host.LoadLevel(2);
         Host.Step();
@@ -90,6 +92,11 @@ public class SettingsTests : GameTest
         ui.SendMessage("Cancel", 0);
         Assert.Equal(UIManager.GameState.run, UIManager.gameState);
         Assert.Equal(1f, Time.timeScale);
+        Host.Step();
+        Assert.Null(Find("UnlockTip(Clone)"));
+        ui.SendMessage("ShowUnlockTip", Scenes.Obj("UnlockShield"));
+        Assert.Equal(UIManager.GameState.Buy, UIManager.gameState);
+        Assert.NotNull(Find("UnlockTip(Clone)"));
 
         Host.Clear();
         Scenes.Register();
