@@ -1,5 +1,5 @@
 // The host's part of the game's scenes, as Unity's scene files would hold them: the objects that the
-// scripts use, with their fields set. Missing art is blank placeholders. Tests build scenes here too.
+// scripts use, with their fields set. Missing art is blank placeholders. Tests load these scenes too.
 using UnityEngine;
 
 public static class Scenes
@@ -73,7 +73,7 @@ public static class Scenes
     }
 
     /// <summary>The UIManager of a scene, with its music, panels and prefabs.</summary>
-    public static UIManager Manager(GameObject uiRoot, int taskType)
+    static UIManager Manager(GameObject uiRoot, int taskType)
     {
         UIManager ui = Make<UIManager>("UIManager", uiRoot);
         ui.gameObject.AddComponent<AudioSource>();
@@ -177,7 +177,7 @@ public static class Scenes
     }
 
     /// <summary>Scene 0: the loading screen.</summary>
-    public static void Splash()
+    static void Splash()
     {
         Loading loading = Make<Loading>("Loading");
         loading.loadEnter = new[] { Obj("LoadingView", loading.gameObject).transform, Obj("EnterView", loading.gameObject).transform };
@@ -185,7 +185,7 @@ public static class Scenes
     }
 
     /// <summary>Scene 1, the title: its buttons act after the opening tween.</summary>
-    public static void Title()
+    static void Title()
     {
         GameObject root = Obj("UI Root");
         StartUI start = Make<StartUI>("StartUI", root);
@@ -208,7 +208,7 @@ public static class Scenes
 
     /// <summary>Scene 2, "UI": the garage (tank display with its two tween groups, refit panel with
     /// upgrades, drones, bank), the settings panel and the tank pages.</summary>
-    public static void Garage()
+    static void Garage()
     {
         UIManager ui = Manager(Obj("UI Root"), 1);
         GameObject root = ui.UIParent;
@@ -304,7 +304,7 @@ public static class Scenes
     }
 
     /// <summary>Scene 3, "MapChoose".</summary>
-    public static void MapChoice()
+    static void MapChoice()
     {
         Map map = Make<Map>("Map");
         map.mapButton = Objs("Arrow", 2, map.gameObject, true);
@@ -318,13 +318,13 @@ public static class Scenes
     }
 
     /// <summary>Scene 14, "LoadUI".</summary>
-    public static void LoadScreen()
+    static void LoadScreen()
     {
         Make<Load>("Load").loadSlide = Make<UISprite>("LoadBar");
     }
 
     /// <summary>Scene 15, "Shop": the shop with its bank panel; its UIManager reads the save.</summary>
-    public static void ShopScene()
+    static void ShopScene()
     {
         UIManager ui = Manager(Obj("UI Root"), 1);
         ui.Shop.SetActive(true);
@@ -358,7 +358,7 @@ public static class Scenes
 
     /// <summary>The player's tank prefab of a tank type: Weapons, player, motor, controller with
     /// joystick prefabs.</summary>
-    public static Transform PlayerTank(int type)
+    static Transform PlayerTank(int type)
     {
         GameObject tank = Obj("PlayerTank");
         tank.tag = "PC";
@@ -539,7 +539,7 @@ public static class Scenes
 
     /// <summary>A battle level: cameras, UIManager and HUD, PlayerManager, pool, road and one enemy
     /// tank to destroy.</summary>
-    public static void Battle()
+    static void Battle()
     {
         Camera main = Make<Camera>("Main Camera");
         main.tag = "MainCamera";
