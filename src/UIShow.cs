@@ -72,6 +72,8 @@ public class UIShow : MonoBehaviour {
 		currentTank = UIManager.currentTank;
 		selectButton[0].SetActive(currentTank != 0);
 		selectButton[1].SetActive(currentTank != 2);
+		buyTank.SetActive(UIManager.tank_lock[currentTank]==0);
+		startButton.SetActive(UIManager.tank_lock[currentTank]!=0);
 		foreach(GameObject tran in tanks) {
 			tran.SetActive(false);
 		}

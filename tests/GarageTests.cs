@@ -61,7 +61,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void BackLeavesForTheTitleAndTheThirdTankCosts20000()
+    public void ASavedTankOpensWithItsBuyPanelOrStartTheThirdCosts20000AndBackLeavesForTheTitle()
     {
         PlayerPrefs.SetInt("tankIndex", 2);
         OpenGarage(0);
@@ -70,9 +70,14 @@ public class GarageTests : GameTest
         Assert.False(show.tanks[0].activeSelf);
         Assert.False(show.selectButton[1].activeSelf);
         Assert.True(show.selectButton[0].activeSelf);
-        show.buyTank.SetActive(true);
+        Assert.True(show.buyTank.activeSelf);
+        Assert.False(show.startButton.activeSelf);
         Host.Step();
         Assert.Equal("20000", show.tankPrice.text);
+        PlayerPrefs.SetInt("tankIndex", 0);
+        OpenGarage(0);
+        Assert.False(show.buyTank.activeSelf);
+        Assert.True(show.startButton.activeSelf);
         Press(show.gameObject, "Back");
         Host.Step();
         Assert.Equal("Start", Application.loadedLevelName);
