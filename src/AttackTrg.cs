@@ -63,13 +63,6 @@ public class AttackTrg : MonoBehaviour {
     {
         if (this.gameObject.tag.CompareTo("Enemy") == 0)    // 본인 콜라이더가 Enemy일떄만
         {
-            // Read before the Transport slot is cleared below, so while a transport is tracked,
-            // even the one now leaving, firing stays on.
-            if (gameObject.transform.parent.gameObject.GetComponent<BulletFlower>()._transport == null)
-            {
-                gameObject.transform.parent.gameObject.GetComponent<_npc>().isShoot = false;     // 부모의 isShoot를 바꿔준다.
-            }
-
             if (other.tag.CompareTo("Transport") == 0)     // 상대편이 속력체이고
             {
                 // One slot per target kind: any Transport leaving clears it, even if another
@@ -80,6 +73,12 @@ public class AttackTrg : MonoBehaviour {
             {
                 gameObject.transform.parent.gameObject.GetComponent<BulletFlower>()._play = null;
             }
+
+            // Read after the slots are cleared, so firing stops once no tracked target is left.
+            if (gameObject.transform.parent.gameObject.GetComponent<BulletFlower>()._transport == null && gameObject.transform.parent.gameObject.GetComponent<BulletFlower>()._play == null)
+            {
+                gameObject.transform.parent.gameObject.GetComponent<_npc>().isShoot = false;     // 부모의 isShoot를 바꿔준다.
+            }
         }
 
         if (this.gameObject.tag.CompareTo("PT") == 0 && other.gameObject.tag == "Enemy")    // Player 타워 공격
@@ -88,9 +87,6 @@ public class AttackTrg : MonoBehaviour {
         }
         if (this.gameObject.tag.CompareTo("Battery") == 0)
         {
-            // Unlike the Enemy branch, any exit stops firing, even with targets still inside.
-            gameObject.transform.parent.gameObject.GetComponent<battery>().isShoot = false;
-
             if (other.tag.CompareTo("Transport") == 0)     // 상대편이 속력체이고
             {
                 gameObject.transform.parent.gameObject.GetComponent<battery>().bullet_flower._transport = null;
@@ -99,11 +95,15 @@ public class AttackTrg : MonoBehaviour {
             {
                 gameObject.transform.parent.gameObject.GetComponent<battery>().bullet_flower._play = null;
             }
+            // As in the Enemy branch, firing stops once no tracked target is left.
+            if (gameObject.transform.parent.gameObject.GetComponent<battery>().bullet_flower._transport == null && gameObject.transform.parent.gameObject.GetComponent<battery>().bullet_flower._play == null)
+            {
+                gameObject.transform.parent.gameObject.GetComponent<battery>().isShoot = false;
+            }
         }
 
         if (this.gameObject.tag.CompareTo("Hum") == 0)
         {
-            gameObject.transform.parent.gameObject.GetComponent<_npc>().isShoot = false;
             if (other.tag.CompareTo("Transport") == 0)     // 상대편이 속력체이고
             {
                 gameObject.transform.parent.gameObject.GetComponent<BulletFlower>()._transport = null;
@@ -111,6 +111,10 @@ public class AttackTrg : MonoBehaviour {
             if (other.tag.CompareTo("PC") == 0)
             {
                 gameObject.transform.parent.gameObject.GetComponent<BulletFlower>()._play = null;
+            }
+            if (gameObject.transform.parent.gameObject.GetComponent<BulletFlower>()._transport == null && gameObject.transform.parent.gameObject.GetComponent<BulletFlower>()._play == null)
+            {
+                gameObject.transform.parent.gameObject.GetComponent<_npc>().isShoot = false;
             }
         }
     }

@@ -41,6 +41,10 @@ public class Combo : MonoBehaviour {
         {
             sprites[i].spriteName = string.Empty + s[i];
         }
+        for (int i = s.Length; i < sprites.Length; i++)
+        {
+            sprites[i].spriteName = string.Empty;
+        }
         
         if (Combo.backtime < 0)
         {

@@ -17,6 +17,7 @@ public class LangBel : MonoBehaviour {
         {
             if(sprite!=null)
             {
+                sprite.enabled=true;
                 sprite.spriteName=nameCN;
                 sprite.MakePixelPerfect();
             }

@@ -122,9 +122,8 @@ public class PlayerManager : MonoBehaviour {
             UIManager.UIMANAGER.Oh_shit(Random.Range(0, 2));
             playerHP -= damage;
             WeaponsScript._flash.Flash();
-            // Health exactly 0 does not trigger death here; only a negative result clamps to 0 and
-            // switches to the dead state.
-            if (playerHP < 0)
+            // Health at or below 0 clamps to 0 and switches to the dead state.
+            if (playerHP <= 0)
             {
                 playerHP = 0;
                 playerState = PlayerState.dead;

@@ -267,7 +267,7 @@ public class Props : MonoBehaviour
         }
 
 
-        if (type == "PC_FixBox") //收集物品		 
+        if (type == "PC_FixBox" && other.tag == "PC") //收集物品		 
         {
             UIManager.PlayMusic(eatSound);
             DestroyThis();
@@ -275,7 +275,7 @@ public class Props : MonoBehaviour
             PlayerManager.AddHP(100 + 20 * UIManager.bloodLevel);
             TextSpecialEffect();
         }
-        if (type == "PC_Coin") //收集物品		 
+        if (type == "PC_Coin" && other.tag == "PC") //收集物品		 
         {
 
 
@@ -284,7 +284,7 @@ public class Props : MonoBehaviour
             PlayerManager.AddGold(10);
             TextSpecialEffect();
         }
-        if (type == "Prop_Magnet")//收集物品	 
+        if (type == "Prop_Magnet" && other.tag == "PC")//收集物品	 
         {
 
             UIManager.PlayMusic(eatSound);
@@ -295,7 +295,7 @@ public class Props : MonoBehaviour
             UIManager.magnetProp = 5 + 1.5f * UIManager.magnetLevel;
             TextSpecialEffect();
         }
-        if (type == "Prop_Shield")//收集物品	 
+        if (type == "Prop_Shield" && other.tag == "PC")//收集物品	 
         {
             UIManager.PlayMusic(eatSound);
             DestroyThis();
@@ -304,7 +304,7 @@ public class Props : MonoBehaviour
 
         }
 
-        if (type == "Prop_FirePower")//收集物品	 
+        if (type == "Prop_FirePower" && other.tag == "PC")//收集物品	 
         {
             UIManager.PlayMusic(eatSound);
             DestroyThis();
@@ -312,7 +312,7 @@ public class Props : MonoBehaviour
             TextSpecialEffect();
 
         }
-        if (type == "Prop_Speed")//收集物品	 
+        if (type == "Prop_Speed" && other.tag == "PC")//收集物品	 
         {
             UIManager.PlayMusic(eatSound);
             DestroyThis();

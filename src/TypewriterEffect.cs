@@ -26,6 +26,7 @@ public class TypewriterEffect : MonoBehaviour
         // nameEN needs at least one non-empty line: an empty array or an empty first line throws
         // here.
         index = 0;
+        mOffset = 0;
         mLabel.text = nameEN[index];
         mLabel.supportEncoding = false;
         mText = nameEN[index];

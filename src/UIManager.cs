@@ -487,7 +487,7 @@ public class UIManager : MonoBehaviour
         if(gamefail == null){
             gamefail = NGUITools.AddChild(gamefailPanel,GaimeFail);
         }
-        NGUITools.SetActive(GaimeFail,true);
+        NGUITools.SetActive(gamefail,true);
     }
     IEnumerator showGameWin() {
         yield return new WaitForSeconds(1.8f);
@@ -495,7 +495,7 @@ public class UIManager : MonoBehaviour
         if (gameWin == null) {
             gameWin = NGUITools.AddChild(gamefailPanel, GaimeWin);
         }
-        NGUITools.SetActive(GaimeFail, true);
+        NGUITools.SetActive(gameWin, true);
     }
     #endregion
 
@@ -523,8 +523,7 @@ public class UIManager : MonoBehaviour
             audio.Play();
         }
         audio.loop = isLoop;
-        // AudioSource volume is clamped to 0 to 1, so 80 plays at full volume.
-        audio.volume = 80f;
+        audio.volume = SoundVulome;
 
     }
     //播放音乐
@@ -639,7 +638,7 @@ public class UIManager : MonoBehaviour
      void CloseMainMenu()
     {
         if (isClickButton) {
-            NGUITools.Destroy(mainMenu);
+            NGUITools.SetActive(mainMenuPrefab, false);
          }
     }
 

@@ -14,10 +14,10 @@ public class UVanimation : MonoBehaviour {
 	
 	void Update () {
 		t+=Time.deltaTime;
-		// Offset moves by v*scale per frame at 60 fps, so a hitch does not speed it up; -0.005
+		// Offset moves by v*scale per 1/60 s of the time passed since the last move; -0.005
 		// gives -0.3 per second.
 		if(t>0.01) {
-			os=new Vector2( os.x,os.y + (v*scale *Time.deltaTime*60));
+			os=new Vector2( os.x,os.y + (v*scale *t*60));
 			mat.SetTextureOffset("_MainTex", os);
 		
 			t=0;

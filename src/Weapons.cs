@@ -55,7 +55,7 @@ public class Weapons : MonoBehaviour
     //护盾道具
     public GameObject shield;
 
-    private bool playSpeedProp;
+    private bool playSpeedProp = true;
     public Material fireMat;
 
     private bool playFireProp = true;

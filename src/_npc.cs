@@ -134,12 +134,14 @@ public class _npc : MonoBehaviour
 		if(my_npc_state == Enum_npc_state.npc_gotoplayer)
 		{
 			npc_target = player.playTransform;
+			follow_time += Time.deltaTime;
 			
 			// Range(0,100) > 65 passes for 66..99, about a 34% chance on each frame once the
 			// follow time has passed.
 			if(follow_time > followTime && UnityEngine.Random.Range(0,100) > 65)
 			{
 				change = true;
+				follow_time = 0;
 				my_npc_state = Enum_npc_state.npc_partol;
 				
 			}
@@ -241,7 +243,8 @@ public class _npc : MonoBehaviour
 		preMaxBlood = maxHealth;
 		times = 0;
 		change = true;
-		_currentHealth =maxHealth;
+		// A unit back from the pool keeps the level-scaled health that Reset gave it.
+		_currentHealth = Mathf.Max(_currentHealth, maxHealth);
 		// Polled every 1.5s after a 1s delay, so npcDis keeps its old value (1000 by default)
 		// until the first call.
 		InvokeRepeating("Distance",1,1.5f);

@@ -43,7 +43,7 @@ public class house : MonoBehaviour {
 		showTime = 6;
 		show_blood=true;
 		if(currentHealth<=0){
-			show_blood=true;
+			show_blood=false;
 			new_house.SetActive(false);
 			old_house.SetActive(true);
 			Blood.SetActive(false);

@@ -24,8 +24,10 @@ public class myTweenScale : MonoBehaviour {
 
 	void OnEnable()
 	{
-		// Records the target before zeroing; it relies on the x scale being uniform.
-		float_scale = transform.localScale.x;
+		// Records the target once, before the first zeroing, so a re-enable partway through keeps
+		// the full scale; it relies on the x scale being uniform.
+		if (float_scale == 0)
+			float_scale = transform.localScale.x;
 		
 		transform.localScale =  Vector3.zero;
 	}

@@ -62,6 +62,7 @@ public class player : MonoBehaviour
 			return ;
 		}
 		dis = 1000;
+		enemy_near = null;
 		int r = nearCollider.Length;
 		// The radius is 0.5R before the guide is done (guideClick 0) and R after (1). Only layer
 		// 15 is searched.

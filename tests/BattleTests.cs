@@ -18,7 +18,7 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void PlayWaitsForThePromptAndUnitsWaitForTheGuideTap()
+    public void PlayWaitsForThePromptUnitsWaitForTheGuideTapAndTheTargetIsAnEnemyInRangeAndSight()
     {
         PlayerPrefs.SetInt("tankIndex", 2);
         PlayerPrefs.SetInt("ArmorLevel2", 1);
@@ -53,6 +53,22 @@ public class BattleTests : GameTest
         Host.Run(1f, 0.02f);
         Assert.NotEqual(held, enemy.transform.position);
         Assert.Equal((50 + 60 * 0.4f) * 45 / 50, PlayerManager.playerTransform.rigidbody.velocity.magnitude, 0);
+
+        Host.SetTouch(Vector3.zero, false);
+        Vector3 tank = PlayerManager.playerTransform.position;
+        enemy.transform.position = tank + new Vector3(0, 0, 500);
+        Host.Run(0.3f, 0.02f);
+        Assert.Null(PlayerManager.playerTarget);
+        Host.Build(() =>
+        {
+            Scenes.Enemy("Hidden", tank + new Vector3(0, 0, 50));
+            GameObject wall = Scenes.Obj("Wall");
+            wall.layer = 17;
+            wall.transform.position = tank + new Vector3(0, 0, 25);
+            Scenes.Collider<BoxCollider>(wall, false).size = new Vector3(40, 10, 2);
+        });
+        Host.Run(0.3f, 0.02f);
+        Assert.Null(PlayerManager.playerTarget);
     }
 
     [Fact]
@@ -138,6 +154,8 @@ public class BattleTests : GameTest
         });
         Assert.True(effect.activeSelf);
         Host.Step(0.02f);
+        grow.SetActive(false);
+        grow.SetActive(true);
         Assert.Equal("1", combo.sprites[0].spriteName);
         Assert.Equal("2", combo.sprites[1].spriteName);
         Assert.False(combo.sprites[2].gameObject.activeSelf);
@@ -152,6 +170,10 @@ public class BattleTests : GameTest
         Assert.Equal(1f, grow.transform.localScale.x, 1);
         Assert.True(water.GetTextureOffset("_MainTex").y < 0);
         Assert.InRange(scorch.color.a, 0.85f, 0.9f);
+        PlayerManager.combeCount = 5;
+        Host.Step(0.02f);
+        Assert.Equal("5", combo.sprites[0].spriteName);
+        Assert.False(combo.sprites[1].gameObject.activeSelf);
 
         Host.Run(5f, 0.02f);
         Assert.True(hud.gos.activeSelf);

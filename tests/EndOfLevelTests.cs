@@ -7,6 +7,7 @@ public class EndOfLevelTests : GameTest
     public void MeetingTheGoalWinsWithStarsMedalsAndCoinsSavedOnceThenTheWinScreen()
     {
         StartBattle();
+        UIManager.UIMANAGER.GaimeWin.SetActive(false);
         GameObject second = null;
         Host.Build(() => second = Scenes.Enemy("Second", new Vector3(20, 0, 80)).gameObject);
         Host.Run(1.2f, 0.02f);
@@ -71,6 +72,9 @@ public class EndOfLevelTests : GameTest
         Host.Run(1f, 0.02f);
         Assert.True(ui.talkend.activeSelf);
         Assert.False(ui.GameScene.activeSelf);
+        ui.talkend.SetActive(false);
+        ui.talkend.SetActive(true);
+        Assert.Equal(".", ui.talkend.GetComponent<TypewriterEffect>().mLabel.text);
         Assert.Null(Find("WinTip(Clone)"));
         Host.Run(3f, 0.02f);
         Assert.True(ui.assistant_select.activeSelf);
@@ -106,6 +110,7 @@ public class EndOfLevelTests : GameTest
         Assert.True(ui.saveUI.activeSelf);
         Assert.Null(Find("FailTip(Clone)"));
 
+        ui.GaimeFail.SetActive(false);
         ui.showGamefail();
         Assert.False(ui.saveUI.activeSelf);
         Host.Run(2f, 0.02f);

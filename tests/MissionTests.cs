@@ -83,7 +83,7 @@ public class MissionTests : GameTest
     }
 
     [Fact]
-    public void TrucksSpawnOnTheirTimerDriveTheirRoadAndCountWhenDestroyed()
+    public void TrucksSpawnOnTheirTimerDriveTheirRoadLeaveCoinsAndCountWhenDestroyed()
     {
         Begin();
         TransportManager trucks = Trucks(41);
@@ -96,6 +96,10 @@ public class MissionTests : GameTest
         Assert.Equal(trucks.transport_road[first.roteType].RoadPoint[0], first.target);
         Host.Run(1.5f, 0.02f);
         Assert.Equal(trucks.transport_road[first.roteType].RoadPoint[1], first.target);
+        GameObject coin = ObjectBuffer.InstantiateObject(8, truck.transform.position, Quaternion.identity);
+        Host.Step(0.02f);
+        Assert.True(coin.activeSelf);
+        Assert.Equal(0, PlayerManager.playerGoldNum);
 
         truck.SendMessage("ApplyPlayDamage", 100);
         Assert.Equal(1, PlayerManager.killTransport);
@@ -350,9 +354,10 @@ public class MissionTests : GameTest
     }
 
     [Fact]
-    public void InfantryWakesChasesAndFiresAsEnemyTanksDo()
+    public void InfantryWakesChasesAndFiresAsEnemyTanksDoGivesUpAfterItsFollowTimeAndReturnsWithItsLevelHealth()
     {
-        Begin();
+        StartBattle(6);
+        Find("EnemyTank").SetActive(false);
         _npc infantry = null;
         Host.Build(() => infantry = Enemy("Infantry", Tank.position + new Vector3(0, 0, 80), "Hum"));
         Host.Step(0.02f);
@@ -367,6 +372,16 @@ public class MissionTests : GameTest
         Assert.True(infantry.bullet_flower.enabled);
         Assert.Equal(450f, PlayerManager.playerHP);
         Assert.True(Vector3.Distance(infantry.transform.position, Tank.position) < Vector3.Distance(from, Tank.position));
+        PlayerManager.WeaponsScript.enabled = false;
+        infantry.stopDistance = 0;
+        Host.Run(3f, 0.02f);
+        Assert.Equal(Enum_npc_state.npc_gotoplayer, infantry.my_npc_state);
+        Host.Run(1.5f, 0.02f);
+        Assert.Equal(Enum_npc_state.npc_partol, infantry.my_npc_state);
+
+        infantry.gameObject.SetActive(false);
+        infantry.gameObject.SetActive(true);
+        Assert.Equal(140f, infantry._currentHealth);
     }
 
     static int Count(string prefix)

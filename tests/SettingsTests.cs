@@ -39,7 +39,7 @@ public class SettingsTests : GameTest
         setting.musicSlider[1].sliderValue = 0.7f;
         Assert.Equal(0.4f, UIManager.MusicVulome);
         Assert.Equal(0.7f, UIManager.SoundVulome);
-        Assert.Equal(1f, ui.GetComponent<AudioSource>().volume);
+        Assert.Equal(0.7f, ui.GetComponent<AudioSource>().volume);
         AudioSource music = null;
         Host.Build(() => music = Scenes.Make<SoundManager>("Music").gameObject.AddComponent<AudioSource>());
         Assert.Equal(0.4f, music.volume);
@@ -73,6 +73,9 @@ public class SettingsTests : GameTest
         Host.LoadLevel(2);
         Host.Step();
         Assert.Equal("cost\n8000$?", Find("PriceLabel").GetComponent<UILabel>().text);
+        pages = Find("SelectTanks").GetComponent<SelectTanks>();
+        for (int i = 0; i < 3; i++) pages.gameObject.SendMessage("SelectTank", Find("PageLeft"));
+        Assert.Equal(1f, pages.PCTank[0].alpha);
     }
 
     [Fact]
