@@ -11,21 +11,21 @@ public class Combo : MonoBehaviour {
 
     void Start()
     {
-        foreach (var t in sprites)
+        foreach (var sprite in sprites)
         {
-            t.spriteName = string.Empty;
+            sprite.spriteName = string.Empty;
         }
 
         if (PlayerManager.combeCount!=0)
         {
             // The combo number is shown one digit per sprite; 123 fills sprites 0 to 2 with "1",
             // "2", "3". More digits than sprites would overrun the array.
-            string x = string.Empty + PlayerManager.combeCount;
+            string digits = string.Empty + PlayerManager.combeCount;
             Debug.Log("                                                              "+PlayerManager.combeCount);
-            for (int r = 0; r < x.Length; r++)
+            for (int i = 0; i < digits.Length; i++)
             {
-                sprites[r].spriteName = string.Empty + x[r];
-                sprites[r].gameObject.SetActive(true);
+                sprites[i].spriteName = string.Empty + digits[i];
+                sprites[i].gameObject.SetActive(true);
             }
 
         }
@@ -36,12 +36,12 @@ public class Combo : MonoBehaviour {
         // At zero nothing updates, so the last digits shown stay visible.
         if (PlayerManager.combeCount == 0)
             return;
-        string s = string.Empty + PlayerManager.combeCount;
-        for (int i = 0; i < s.Length; i++)
+        string digits = string.Empty + PlayerManager.combeCount;
+        for (int i = 0; i < digits.Length; i++)
         {
-            sprites[i].spriteName = string.Empty + s[i];
+            sprites[i].spriteName = string.Empty + digits[i];
         }
-        for (int i = s.Length; i < sprites.Length; i++)
+        for (int i = digits.Length; i < sprites.Length; i++)
         {
             sprites[i].spriteName = string.Empty;
         }
@@ -59,15 +59,15 @@ public class Combo : MonoBehaviour {
             backtime -= Time.deltaTime;
         }
         // Sprites with no digit hide, so shorter numbers don't leave blank slots showing.
-        foreach (var VARIABLE in sprites)
+        foreach (var sprite in sprites)
         {
-            if (VARIABLE.spriteName == string.Empty)
+            if (sprite.spriteName == string.Empty)
             {
-                VARIABLE.gameObject.SetActive(false);
+                sprite.gameObject.SetActive(false);
             }
             else
             {
-                VARIABLE.gameObject.SetActive(true);
+                sprite.gameObject.SetActive(true);
             }
         }
 	}

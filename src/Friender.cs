@@ -31,16 +31,16 @@ public class Friender : MonoBehaviour {
 
     public Transform shootTarget;
     public BulletFlower bullet;
-    private float t;
+    private float searchTime;
     public Transform gunCarriage;
 
     public SphereCollider Attack_Collider;
     public Enum_npc_state play_friender_state;
 
-    private Collider temp;
+    private Collider nearest;
     void Start()
     {
-        t=0.6f;
+        searchTime=0.6f;
         my_friend=this;
         changeTime=5;
         currenthealth=health;
@@ -51,15 +51,15 @@ public class Friender : MonoBehaviour {
     void Update () {
         if(UIManager.gameState!=UIManager.GameState.run)
         return;
-        if(t<0)
+        if(searchTime<0)
         {
             // The scan only runs when the 0.6 s countdown expires, so the OverlapSphere query does
             // not run every frame.
             GetTarget();
-            t=0.6f;
+            searchTime=0.6f;
         }
         else
-            t-=Time.deltaTime;
+            searchTime-=Time.deltaTime;
             
         if(shootTarget == null)
         {
@@ -142,9 +142,9 @@ public class Friender : MonoBehaviour {
         }
         else
         {
-            int othe = Random.Range(0,count);
-            if(gotoPoint!=othe)
-				gotoPoint=othe;
+            int randomPoint = Random.Range(0,count);
+            if(gotoPoint!=randomPoint)
+				gotoPoint=randomPoint;
 				else
 					gotoPoint=(gotoPoint+1)%count;
         }
@@ -180,7 +180,7 @@ public class Friender : MonoBehaviour {
     void GetTarget()
     {
         Collider[] colliders;
-        float disToPlay =1000;
+        float nearestDis =1000;
         // Only colliders on layer 15 within 200 units count, and the nearest one wins.
         colliders = Physics.OverlapSphere(transform.position, 200, 1<<15);
        
@@ -188,13 +188,13 @@ public class Friender : MonoBehaviour {
         {
             foreach(Collider collider in colliders)
             {
-                if(Vector3.Distance(transform.position,collider.gameObject.transform.position)<disToPlay)
+                if(Vector3.Distance(transform.position,collider.gameObject.transform.position)<nearestDis)
                 {
-                    disToPlay=Vector3.Distance(transform.position,collider.gameObject.transform.position);
-                    temp=collider;
+                    nearestDis=Vector3.Distance(transform.position,collider.gameObject.transform.position);
+                    nearest=collider;
                 }
             }
-            shootTarget =temp.gameObject.transform;
+            shootTarget =nearest.gameObject.transform;
         }
         else
         {

@@ -55,8 +55,8 @@ public class GameFail1 : MonoBehaviour {
         getCoins[3].text=string.Empty+(int)medal4;
         // The total counts up from the rising parts, trailing them slightly; medal1 stays 0 on a
         // failed run.
-        float get=medal1+medal2+medal3+medal4;
-        medal5=Mathf.Min(medal5+get*Time.deltaTime,get);
+        float total=medal1+medal2+medal3+medal4;
+        medal5=Mathf.Min(medal5+total*Time.deltaTime,total);
         getCoins[0].text="0";
         getCoins[4].text=string.Empty+(int)medal5;
 

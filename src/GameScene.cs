@@ -17,12 +17,12 @@ public class GameScene : MonoBehaviour
     public GameObject ob;
     public UISprite bloodBar;
     public UISprite assistBlood;
-    float ts;
+    float guideTime;
     private float tasktime = 20;
     private int skillTipTime = 30;//正常30秒
     private int shieldTipTime = 50;//正常50秒
-    float t;
-    float time1s;
+    float skillCoolTime;
+    float shieldCoolTime;
     private bool isSkillCool;
     private bool isShieldCool;
     public GameObject[] guidePanel;
@@ -51,7 +51,7 @@ public class GameScene : MonoBehaviour
                     //显示引导
                     if (UIManager.firstRun == 0)
                     {
-                        ts += Time.deltaTime;
+                        guideTime += Time.deltaTime;
                         if (UIManager.VirtKeyMove[0])
                         {
                             NGUITools.SetActive(guidePanel[0], false);                         
@@ -77,7 +77,7 @@ public class GameScene : MonoBehaviour
                             UIManager.firstRun = 1;
                         }
                         //引导时限
-                        if (ts > 6f)
+                        if (guideTime > 6f)
                         {
                             NGUITools.SetActive(guidePanel[0], false);                            
                             NGUITools.SetActive(guidePanel[1], false);
@@ -150,7 +150,7 @@ public class GameScene : MonoBehaviour
                 isSkillCool = true; 
                 // The skill cooldown is 8 seconds once used, replacing the initial value of 30.
                 skillTipTime = 8;
-                t = 0;
+                skillCoolTime = 0;
                 UIManager.SaveData();
             }
             else
@@ -188,7 +188,7 @@ public class GameScene : MonoBehaviour
             // This duration also ends the shield effect, because shieldCooling clears shieldProp
             // when it runs out.
             shieldTipTime = 10 + 2 * UIManager.shieldLevel;//盾牌级数越高时间越长
-            time1s = 0;
+            shieldCoolTime = 0;
             UIManager.SaveData();
         }
         else
@@ -204,12 +204,12 @@ public class GameScene : MonoBehaviour
     {
         if (isSkillCool)
         {
-            t += Time.deltaTime;
+            skillCoolTime += Time.deltaTime;
             // The fill drains from 1 to 0 over the cooldown; after 4 of 8 seconds it is 0.5.
-            timeDown[0].fillAmount = 1- t/skillTipTime;
-            if (t >= skillTipTime)
+            timeDown[0].fillAmount = 1- skillCoolTime/skillTipTime;
+            if (skillCoolTime >= skillTipTime)
             {
-                t = 0;
+                skillCoolTime = 0;
                 skillCoolCollider[1].enabled = true;
                 isSkillCool = false;
             }
@@ -219,13 +219,13 @@ public class GameScene : MonoBehaviour
     {
         if (isShieldCool)
         {
-            time1s += Time.deltaTime;
-            timeDown[1].fillAmount = 1 - time1s / shieldTipTime;
+            shieldCoolTime += Time.deltaTime;
+            timeDown[1].fillAmount = 1 - shieldCoolTime / shieldTipTime;
             // The shield uses a strict greater-than while the skill uses greater-or-equal, so the
             // shield ends one frame later at most.
-            if (time1s > shieldTipTime)
+            if (shieldCoolTime > shieldTipTime)
             {
-                time1s = 0;
+                shieldCoolTime = 0;
                 skillCoolCollider[0].enabled = true;
                 isShieldCool = false;
                 // Clearing shieldProp removes the shield's effect when the cooldown ends.

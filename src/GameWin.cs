@@ -84,8 +84,8 @@ public class GameWin : MonoBehaviour {
             medal4 = Mathf.Min(medal4 + PlayerManager.killNum * 10 * Time.deltaTime, PlayerManager.killNum * 10);
         }
         getCoins[3].text = string.Empty + (int)medal4;
-        float get = medal1 + medal2 + medal3 + medal4;
-        medal5 = Mathf.Min(medal5 + get * Time.deltaTime, get);
+        float total = medal1 + medal2 + medal3 + medal4;
+        medal5 = Mathf.Min(medal5 + total * Time.deltaTime, total);
         getCoins[4].text = string.Empty + (int)medal5;
     }
 

@@ -3,7 +3,7 @@ using UnityEngine;
 public class Load : MonoBehaviour {
 	// Use this for initialization
     public UISprite loadSlide;
-    private float add;
+    private float barWidth;
 	void Start () {
         // The bar grows 500 px per second, so by the 2.3 second load it is about 1150 px wide.
         Invoke("Loads", 2.3f);
@@ -18,8 +18,8 @@ public class Load : MonoBehaviour {
 
     void Update()
     {
-        add+=500*Time.deltaTime;
-        loadSlide.SetDimensions((int)add, 20);
+        barWidth+=500*Time.deltaTime;
+        loadSlide.SetDimensions((int)barWidth, 20);
     }
 
 }

@@ -37,9 +37,9 @@ public class Map : MonoBehaviour {
         currentmap = (UIManager.playMedal - (UIManager.playMedal % 3)) / 3-1;
         if (currentmap < 0)
             currentmap = 0;
-        foreach (var VARIABLE in maps)
+        foreach (var map in maps)
         {
-            VARIABLE.transform.localScale = Vector3.one;
+            map.transform.localScale = Vector3.one;
         }
         // One star object per medal, so playMedal must not exceed the stars array (30).
         for (int i = 0; i < UIManager.playMedal;i++)

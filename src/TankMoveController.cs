@@ -81,18 +81,18 @@ void Start () {
     // assigned above.
     if(Application.platform == RuntimePlatform.Android )
     {
-        GUITexture left_tpc = joystickLeftGO.GetComponent<GUITexture>();
-        GUITexture left_jb = joystickLeftBG.GetComponent<GUITexture>();
+        GUITexture leftStick = joystickLeftGO.GetComponent<GUITexture>();
+        GUITexture leftStickBG = joystickLeftBG.GetComponent<GUITexture>();
         // Screens 480 px wide or less use the smaller insets.
         if(Screen.width<=480)
         {
-            left_tpc.pixelInset=new Rect(78,125,100,100);
-            left_jb.pixelInset = new Rect(48,95,160,160);
+            leftStick.pixelInset=new Rect(78,125,100,100);
+            leftStickBG.pixelInset = new Rect(48,95,160,160);
         }
         else
         {
-            left_tpc.pixelInset=new Rect(137,211,100,100);
-            left_jb.pixelInset = new Rect(57,131,260,260);
+            leftStick.pixelInset=new Rect(137,211,100,100);
+            leftStickBG.pixelInset = new Rect(57,131,260,260);
         }
     }
 

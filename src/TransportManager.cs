@@ -14,11 +14,11 @@ public class TransportManager : MonoBehaviour {
 	{
 		public Transform[] RoadPoint;
 	}
-	private float t;
+	private float spawnTime;
 	void  Start () {
 	
 		// Starting at 40 makes the first spawn immediate when interTime is below 40.
-		t = 40;
+		spawnTime = 40;
 		transport_manager=this;
 	}
 	
@@ -26,7 +26,7 @@ public class TransportManager : MonoBehaviour {
 		if(UIManager.gameState!=UIManager.GameState.run)
 			return;
 		
-		if(t>interTime)
+		if(spawnTime>interTime)
 		{
 			// 41 spawns at both of the first two start points and 42 at one chosen at random.
 			// Other values spawn nothing. roteType records the start index.
@@ -40,17 +40,17 @@ public class TransportManager : MonoBehaviour {
 			}
 			if(gameOb == 42)
 			{
-				int num1 = Random.Range(0,2);
-				GameObject trans=ObjectBuffer.InstantiateObject(gameOb,startPoint[num1].position,startPoint[num1].rotation);
-				trans.GetComponent<transport>().roteType=num1;
+				int startIndex = Random.Range(0,2);
+				GameObject trans=ObjectBuffer.InstantiateObject(gameOb,startPoint[startIndex].position,startPoint[startIndex].rotation);
+				trans.GetComponent<transport>().roteType=startIndex;
 			}
 		
 			
-			t = 0;
+			spawnTime = 0;
 		}
 		else
 		{
-			t+=Time.deltaTime;
+			spawnTime+=Time.deltaTime;
 		}	
 	}
 }

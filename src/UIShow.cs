@@ -44,10 +44,10 @@ public class UIShow : MonoBehaviour {
 	/// Set while a tank-switch tween runs so a second press cannot step twice; cleared by rest.
 	/// </summary>
 	private bool click;
-	private float a;
-	private float d;
-	private float m;
-	private float s;
+	private float armorFill;
+	private float weaponsFill;
+	private float moveSpeedFill;
+	private float attackSpeedFill;
 
 	//assistan
 	public UILabel up_assistan_price;
@@ -116,53 +116,53 @@ public class UIShow : MonoBehaviour {
 		{ 
 			// Targets come from the per-tank slide table, indexed by tank, stat and that stat's
 			// level.
-			d =UIManager.TankSlide[currentTank,0,UIManager.playerAttribute[currentTank].weaponsLevel];
-			s =UIManager.TankSlide[currentTank,1,UIManager.playerAttribute[currentTank].attackSpeedLevel];
-			m =UIManager.TankSlide[currentTank,2,UIManager.playerAttribute[currentTank].moveSpeedLevel];
-			a =UIManager.TankSlide[currentTank,3,UIManager.playerAttribute[currentTank].ArmorLevel];
+			weaponsFill =UIManager.TankSlide[currentTank,0,UIManager.playerAttribute[currentTank].weaponsLevel];
+			attackSpeedFill =UIManager.TankSlide[currentTank,1,UIManager.playerAttribute[currentTank].attackSpeedLevel];
+			moveSpeedFill =UIManager.TankSlide[currentTank,2,UIManager.playerAttribute[currentTank].moveSpeedLevel];
+			armorFill =UIManager.TankSlide[currentTank,3,UIManager.playerAttribute[currentTank].ArmorLevel];
 		}
 		else
 		{
-			d = UIManager.assitant_Data [UIManager.assistantLevel [UIManager.currentAssistant], 0]  ;
-			s = UIManager.assitant_Data [UIManager.assistantLevel [UIManager.currentAssistant], 1] ;
-			m = UIManager.assitant_Data [UIManager.assistantLevel [UIManager.currentAssistant], 2] ;
-			a = UIManager.assitant_Data [UIManager.assistantLevel [UIManager.currentAssistant], 3] ;
+			weaponsFill = UIManager.assitant_Data [UIManager.assistantLevel [UIManager.currentAssistant], 0]  ;
+			attackSpeedFill = UIManager.assitant_Data [UIManager.assistantLevel [UIManager.currentAssistant], 1] ;
+			moveSpeedFill = UIManager.assitant_Data [UIManager.assistantLevel [UIManager.currentAssistant], 2] ;
+			armorFill = UIManager.assitant_Data [UIManager.assistantLevel [UIManager.currentAssistant], 3] ;
 
 		} 
 		// Each bar rises at 0.5 per second and falls at 0.4 per second, stopping within 0.02 above
 		// the target so it does not jitter. Example: from 0 to 0.6 takes about 1.2 seconds.
-		if(sliders[0].fillAmount<d)
+		if(sliders[0].fillAmount<weaponsFill)
 		{
 			sliders[0].fillAmount += 0.5f* Time.deltaTime;
 		}
-		else if(sliders[0].fillAmount-d >0.02f)
+		else if(sliders[0].fillAmount-weaponsFill >0.02f)
 		{	
 			sliders[0].fillAmount -=0.4f*Time.deltaTime;
 		}
 
-		if(sliders[1].fillAmount<s)
+		if(sliders[1].fillAmount<attackSpeedFill)
 		{
 			sliders[1].fillAmount += 0.5f* Time.deltaTime;
 		}
-		else if(sliders[1].fillAmount-s >0.02f)
+		else if(sliders[1].fillAmount-attackSpeedFill >0.02f)
 		{	
 			sliders[1].fillAmount -=0.4f*Time.deltaTime;
 		}
 
-		if(sliders[2].fillAmount<m)
+		if(sliders[2].fillAmount<moveSpeedFill)
 		{
 			sliders[2].fillAmount += 0.5f* Time.deltaTime;
 		}
-		else if(sliders[2].fillAmount-m >0.02f)
+		else if(sliders[2].fillAmount-moveSpeedFill >0.02f)
 		{	
 			sliders[2].fillAmount -=0.4f*Time.deltaTime;
 		}
 
-		if(sliders[3].fillAmount<a)
+		if(sliders[3].fillAmount<armorFill)
 		{
 			sliders[3].fillAmount += 0.5f* Time.deltaTime;
 		}
-		else if(sliders[3].fillAmount-a >0.02f)
+		else if(sliders[3].fillAmount-armorFill >0.02f)
 		{	
 			sliders[3].fillAmount -=0.4f*Time.deltaTime;
 		}

@@ -9,8 +9,8 @@ using System.Collections;
 public class Weapons : MonoBehaviour
 {
     /// <summary>
-    /// True only while no Shoot1 coroutine is running. Shoot1 sets it back to true after its volley
-    /// and cooldown.
+    /// True only while no ShootVolley coroutine is running. ShootVolley sets it back to true after its
+    /// volley and cooldown.
     /// </summary>
     private bool startShoot = true;
     //武器特效
@@ -74,7 +74,7 @@ public class Weapons : MonoBehaviour
 
     void OnEnable()
     {
-        // Deactivating the object stops any running Shoot1 before it can restore this flag.
+        // Deactivating the object stops any running ShootVolley before it can restore this flag.
         // Without the reset, a disabled-then-enabled tank would never fire again.
         startShoot = true;
         showTank();
@@ -162,12 +162,12 @@ public class Weapons : MonoBehaviour
             startShoot = false;
             // The interval comes from attackSpeed at the current level, and the bullet pool index
             // from attribute at that same level.
-            StartCoroutine(Shoot1(UIManager.playerAttribute[tanke_Type].attackSpeed[UIManager.playerAttribute[tanke_Type].attackSpeedLevel], attribute[UIManager.playerAttribute[tanke_Type].attackSpeedLevel].bulletIndex, UIManager.playerAttribute[tanke_Type].attackSpeedLevel));
+            StartCoroutine(ShootVolley(UIManager.playerAttribute[tanke_Type].attackSpeed[UIManager.playerAttribute[tanke_Type].attackSpeedLevel], attribute[UIManager.playerAttribute[tanke_Type].attackSpeedLevel].bulletIndex, UIManager.playerAttribute[tanke_Type].attackSpeedLevel));
         }
     }
 
     //开始射击
-    IEnumerator Shoot1(float fireinterval, int bullet, int index)
+    IEnumerator ShootVolley(float fireinterval, int bullet, int index)
     {
         for (int k = 0; k < attribute[index].gunTP.Length; k++)
         {

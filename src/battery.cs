@@ -89,9 +89,9 @@ public class battery : MonoBehaviour {
 			_bloodBar = (NGUITools.AddChild(UIManager.UIMANAGER.Bloodshow,bloodBarPrefab) as GameObject).transform;
 		}
 		_bloodBar.localScale=new Vector3(1f,0.8f,1f);
-		Vector3 vec=Camera.main.WorldToScreenPoint(transform.position+Vector3.up*9f);
-		Vector3 vec2=UICamera.currentCamera.ScreenToWorldPoint(vec);
-		_bloodBar.position=new Vector3(vec2.x,vec2.y,0);
+		Vector3 screenPos=Camera.main.WorldToScreenPoint(transform.position+Vector3.up*9f);
+		Vector3 uiPos=UICamera.currentCamera.ScreenToWorldPoint(screenPos);
+		_bloodBar.position=new Vector3(uiPos.x,uiPos.y,0);
 		// Health can go below zero, hence the clamp at 0.
 		_bloodBar.gameObject.GetComponent<UISlider>().sliderValue=Mathf.Max(0,_currentHealth/maxHealth);
 		NGUITools.SetActive(_bloodBar.gameObject,true);

@@ -19,7 +19,7 @@ public class player : MonoBehaviour
 	public float comboTime;//组合时间
 	public float comboBefore;
 
-	float t;
+	float searchTime;
 	// Use this for initialization
 	void Start ()
 	{
@@ -28,7 +28,7 @@ public class player : MonoBehaviour
 		currentPlay = this;//give personal value;
 
 		playTransform = transform;
-		t =0.2f;
+		searchTime =0.2f;
 	}
 	
 	// Update is called once per frame
@@ -41,13 +41,13 @@ public class player : MonoBehaviour
 		}
 			
 		// The nearest-target search runs every 0.2s instead of every frame.
-		if(t < 0)
+		if(searchTime < 0)
 		{
 			GetTarget();
-			t = 0.2f;
+			searchTime = 0.2f;
 		}else
 		{
-			t -= Time.deltaTime;
+			searchTime -= Time.deltaTime;
 		}
 
 		clickTank();

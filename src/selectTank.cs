@@ -44,7 +44,7 @@ public class selectTank : MonoBehaviour {
 	//显示等级
 	private void showLevel()
 	{
-		int x =0;
+		int statLevel =0;
 		foreach(GameObject level in levels){
 			level.SetActive(false);
 		}
@@ -52,22 +52,22 @@ public class selectTank : MonoBehaviour {
 		switch(currentComponent)
 		{
 		case 0:
-			x =UIManager.playerAttribute[UIShow.currentTank].ArmorLevel;
+			statLevel =UIManager.playerAttribute[UIShow.currentTank].ArmorLevel;
 			break;
 		case 1:
-			x =UIManager.playerAttribute[UIShow.currentTank].moveSpeedLevel; 
+			statLevel =UIManager.playerAttribute[UIShow.currentTank].moveSpeedLevel; 
 			break;
 		case 2:
-			x =UIManager.playerAttribute[UIShow.currentTank].attackSpeedLevel;
+			statLevel =UIManager.playerAttribute[UIShow.currentTank].attackSpeedLevel;
 			break;
 		case 3:
-			x =UIManager.playerAttribute[UIShow.currentTank].weaponsLevel;
+			statLevel =UIManager.playerAttribute[UIShow.currentTank].weaponsLevel;
 			break;
 			
 		}
 		
-		// Lights one marker per level; x never exceeds 3, so levels needs three entries.
-		for(int i = 0;i<x;++i)
+		// Lights one marker per level; the level never exceeds 3, so levels needs three entries.
+		for(int i = 0;i<statLevel;++i)
 		{
 			levels [i].SetActive (true);
 		}

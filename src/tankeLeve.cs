@@ -24,13 +24,13 @@ public class tankeLeve : MonoBehaviour {
 
 	public void upTank()
 	{
-		foreach(GameObject a in dz)
+		foreach(GameObject go in dz)
 		{
-			a.SetActive(false);
+			go.SetActive(false);
 		}
-		foreach(GameObject a in sp)
+		foreach(GameObject go in sp)
 		{
-			a.SetActive(false);
+			go.SetActive(false);
 		}
 		// Levels run 0 to 3, so dz and sp need at least four entries each.
 		dz[ UIManager.playerAttribute[tanke_Type].ArmorLevel].SetActive(true);
