@@ -4,18 +4,18 @@ public class GameFail1 : MonoBehaviour {
 
 	
 	public UILabel[] getCoins;
-    private float medal1;
-    private float medal2;
-    private float medal3;
-    private float medal4;
-    private float medal5;
+    private float shownBonus;
+    private float shownGold;
+    private float shownCombo;
+    private float shownKills;
+    private float shownTotal;
     public UISprite map;
     public TweenPosition score;
     private bool click;
 	// Use this for initialization
 	void Start () {
 	
-        medal1=medal2=medal3=medal4=medal5=0;
+        shownBonus=shownGold=shownCombo=shownKills=shownTotal=0;
         click = false;
 	}
 
@@ -38,27 +38,27 @@ public class GameFail1 : MonoBehaviour {
 	void Update () {
         // Each counter rises at its full target per second, so every line finishes counting in
         // about one second.
-        if (medal2<PlayerManager.playerGoldNum)
+        if (shownGold<PlayerManager.playerGoldNum)
         {
-            medal2=Mathf.Min(medal2+Time.deltaTime*PlayerManager.playerGoldNum,PlayerManager.playerGoldNum);
+            shownGold=Mathf.Min(shownGold+Time.deltaTime*PlayerManager.playerGoldNum,PlayerManager.playerGoldNum);
         }
-        getCoins[1].text=string.Empty+(int)medal2;
-        if (medal3<PlayerManager.combeCount*20)
+        getCoins[1].text=string.Empty+(int)shownGold;
+        if (shownCombo<PlayerManager.combeCount*20)
         {
-            medal3=Mathf.Min(medal3+Time.deltaTime*(PlayerManager.combeCount*20),(PlayerManager.combeCount*20));
+            shownCombo=Mathf.Min(shownCombo+Time.deltaTime*(PlayerManager.combeCount*20),(PlayerManager.combeCount*20));
         }
-        getCoins[2].text=string.Empty+(int)medal3;
-        if (medal4<PlayerManager.killNum*10)
+        getCoins[2].text=string.Empty+(int)shownCombo;
+        if (shownKills<PlayerManager.killNum*10)
         {
-            medal4=Mathf.Min(medal4+PlayerManager.killNum*10*Time.deltaTime,PlayerManager.killNum*10);
+            shownKills=Mathf.Min(shownKills+PlayerManager.killNum*10*Time.deltaTime,PlayerManager.killNum*10);
         }
-        getCoins[3].text=string.Empty+(int)medal4;
-        // The total counts up from the rising parts, trailing them slightly; medal1 stays 0 on a
+        getCoins[3].text=string.Empty+(int)shownKills;
+        // The total counts up from the rising parts, trailing them slightly; shownBonus stays 0 on a
         // failed run.
-        float total=medal1+medal2+medal3+medal4;
-        medal5=Mathf.Min(medal5+total*Time.deltaTime,total);
+        float total=shownBonus+shownGold+shownCombo+shownKills;
+        shownTotal=Mathf.Min(shownTotal+total*Time.deltaTime,total);
         getCoins[0].text="0";
-        getCoins[4].text=string.Empty+(int)medal5;
+        getCoins[4].text=string.Empty+(int)shownTotal;
 
 
 	}

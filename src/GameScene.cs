@@ -266,16 +266,16 @@ public class GameScene : MonoBehaviour
         Vector3 _screenPos = Camera.main.WorldToScreenPoint(ob.transform.position);
         // The angle is measured from screen up to the line from screen centre to the target, and
         // is always between 0 and 180 degrees.
-        float angele = Vector2.Angle(new Vector2(0, 1), new Vector2(_screenPos.x, _screenPos.y) - new Vector2(Screen.width * 0.5f, Screen.height * 0.5f));
+        float angle = Vector2.Angle(new Vector2(0, 1), new Vector2(_screenPos.x, _screenPos.y) - new Vector2(Screen.width * 0.5f, Screen.height * 0.5f));
         // Vector2.Angle has no sign, so the side of the screen picks the rotation direction; a
         // target on the right turns the arrow clockwise.
         if (_screenPos.x > Screen.width * 0.5f)
         {
-            arrow.transform.localEulerAngles = new Vector3(0, 0, -angele);
+            arrow.transform.localEulerAngles = new Vector3(0, 0, -angle);
         }
         else
         {
-            arrow.transform.localEulerAngles = new Vector3(0, 0, angele);
+            arrow.transform.localEulerAngles = new Vector3(0, 0, angle);
         }
         // The go sign hides after 6 seconds, well before the next 30-second repeat.
         yield return new WaitForSeconds(6f);

@@ -11,11 +11,11 @@ public class GameWin : MonoBehaviour {
     /// </summary>
     public static int[] levelCoins = { 100, 200, 300, 500, 800, 1000, 2000, 3000, 5000, 10000 };
 
-    private float medal1;
-    private float medal2;
-    private float medal3;
-    private float medal4;
-    private float medal5;
+    private float shownBonus;
+    private float shownGold;
+    private float shownCombo;
+    private float shownKills;
+    private float shownTotal;
     public TweenPosition score;
 
     private bool click;
@@ -23,7 +23,7 @@ public class GameWin : MonoBehaviour {
     void Start()
     {
 
-        medal1 = medal2 = medal3 = medal4 = medal5 = 0;
+        shownBonus = shownGold = shownCombo = shownKills = shownTotal = 0;
         click = false;
     }
 
@@ -52,7 +52,7 @@ public class GameWin : MonoBehaviour {
         }
 
         // Cleared again here so a reopened screen counts up from zero.
-        medal1 = medal2 = medal3 = medal4 = medal5 = 0;
+        shownBonus = shownGold = shownCombo = shownKills = shownTotal = 0;
     }
 
     public void rest()
@@ -64,29 +64,29 @@ public class GameWin : MonoBehaviour {
     {
         Debug.Log(PlayerManager.playerGoldNum + "," + PlayerManager.combeCount * 20 + "," + PlayerManager.killNum * 10);
         // With 300 coins the label passes 150 after half a second and stops at 300.
-        if (medal1 < levelCoins[Application.loadedLevel - 4])
+        if (shownBonus < levelCoins[Application.loadedLevel - 4])
         {
-            medal1 = Mathf.Min(medal1 + Time.deltaTime * levelCoins[Application.loadedLevel-4], levelCoins[Application.loadedLevel-4]);
+            shownBonus = Mathf.Min(shownBonus + Time.deltaTime * levelCoins[Application.loadedLevel-4], levelCoins[Application.loadedLevel-4]);
         }
-        getCoins[0].text = string.Empty + (int)medal1;
-        if (medal2 < PlayerManager.playerGoldNum)
+        getCoins[0].text = string.Empty + (int)shownBonus;
+        if (shownGold < PlayerManager.playerGoldNum)
         {
-            medal2 = Mathf.Min(medal2 + Time.deltaTime * PlayerManager.playerGoldNum, PlayerManager.playerGoldNum);
+            shownGold = Mathf.Min(shownGold + Time.deltaTime * PlayerManager.playerGoldNum, PlayerManager.playerGoldNum);
         }
-        getCoins[1].text = string.Empty + (int)medal2;
-        if (medal3 < PlayerManager.combeCount * 20)
+        getCoins[1].text = string.Empty + (int)shownGold;
+        if (shownCombo < PlayerManager.combeCount * 20)
         {
-            medal3 = Mathf.Min(medal3 + Time.deltaTime * (PlayerManager.combeCount * 20), (PlayerManager.combeCount * 20));
+            shownCombo = Mathf.Min(shownCombo + Time.deltaTime * (PlayerManager.combeCount * 20), (PlayerManager.combeCount * 20));
         }
-        getCoins[2].text = string.Empty + (int)medal3;
-        if (medal4 < PlayerManager.killNum * 10)
+        getCoins[2].text = string.Empty + (int)shownCombo;
+        if (shownKills < PlayerManager.killNum * 10)
         {
-            medal4 = Mathf.Min(medal4 + PlayerManager.killNum * 10 * Time.deltaTime, PlayerManager.killNum * 10);
+            shownKills = Mathf.Min(shownKills + PlayerManager.killNum * 10 * Time.deltaTime, PlayerManager.killNum * 10);
         }
-        getCoins[3].text = string.Empty + (int)medal4;
-        float total = medal1 + medal2 + medal3 + medal4;
-        medal5 = Mathf.Min(medal5 + total * Time.deltaTime, total);
-        getCoins[4].text = string.Empty + (int)medal5;
+        getCoins[3].text = string.Empty + (int)shownKills;
+        float total = shownBonus + shownGold + shownCombo + shownKills;
+        shownTotal = Mathf.Min(shownTotal + total * Time.deltaTime, total);
+        getCoins[4].text = string.Empty + (int)shownTotal;
     }
 
     public void nextLevel()

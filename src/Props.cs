@@ -116,8 +116,8 @@ public class Props : MonoBehaviour
         }
         _bloodBar.localScale = new Vector3(0.7f, 0.4f, 0.4f);
         Vector3 pos = Camera.main.WorldToScreenPoint(_thisTransform.position + Vector3.up * 7f);
-        Vector3 wordPos = UICamera.currentCamera.ScreenToWorldPoint(pos);
-        _bloodBar.position = new Vector3(wordPos.x, wordPos.y, 0);
+        Vector3 worldPos = UICamera.currentCamera.ScreenToWorldPoint(pos);
+        _bloodBar.position = new Vector3(worldPos.x, worldPos.y, 0);
         _bloodBar.gameObject.GetComponent<UISlider>().sliderValue = Mathf.Max(0, _currentHealth / maxHealth);
         NGUITools.SetActive(_bloodBar.gameObject, true);
     }

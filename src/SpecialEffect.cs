@@ -35,9 +35,9 @@ public class SpecialEffect : MonoBehaviour
             //第一步将3d世界坐标转换为屏幕坐标
             Vector3 screenPos = Camera.main.WorldToScreenPoint(createPos);
             //第二部将屏幕坐标转换世界坐标
-            Vector3 wordPos = UICamera.currentCamera.ScreenToWorldPoint(screenPos);
+            Vector3 worldPos = UICamera.currentCamera.ScreenToWorldPoint(screenPos);
             // Z is flattened to 0 to sit on the UI plane.
-            transform.position = new Vector3(wordPos.x, wordPos.y, 0);
+            transform.position = new Vector3(worldPos.x, worldPos.y, 0);
         }
         
 	}

@@ -3,7 +3,7 @@ using UnityEngine;
 public class TexAnima : MonoBehaviour {
 
 	int _currentIndex;
-	float pc_hp; 
+	float alpha; 
 	// Use this for initialization
 	void Start () {
 		// Picks one of nine tiles in a 3x3 atlas; index 7 gives column 1, row 2, offset (0.33,
@@ -21,19 +21,19 @@ public class TexAnima : MonoBehaviour {
     {
 		// Reset on enable because pooled decals are reused; fade lasts about ten seconds at 0.1
 		// alpha per second.
-		pc_hp = 1.0f;
+		alpha = 1.0f;
     }
 	
 	// Update is called once per frame
 	void Update () {
-		pc_hp -= Time.deltaTime*0.1f;
-		if(pc_hp <=0){
-			pc_hp=0;
+		alpha -= Time.deltaTime*0.1f;
+		if(alpha <=0){
+			alpha=0;
             // Returned to the pool rather than destroyed, so OnEnable runs again on reuse.
             DestroyThis();
 		}
 
-		renderer.material.color=new Color(1.0f,1.0f,1.0f,pc_hp);
+		renderer.material.color=new Color(1.0f,1.0f,1.0f,alpha);
     }
 
     void DestroyThis()

@@ -87,8 +87,8 @@ public class transport : MonoBehaviour
         // Projects a point 10 units above the vehicle to the screen, then into the UI camera's
         // space.
         Vector3 pos = Camera.main.WorldToScreenPoint(transform.position + Vector3.up * 10f);
-        Vector3 wordPos = UICamera.currentCamera.ScreenToWorldPoint(pos);
-        _bloodBar.position = new Vector3(wordPos.x, wordPos.y, 0);
+        Vector3 worldPos = UICamera.currentCamera.ScreenToWorldPoint(pos);
+        _bloodBar.position = new Vector3(worldPos.x, worldPos.y, 0);
         _bloodBar.gameObject.GetComponent<UISlider>().sliderValue = Mathf.Max(0, _currentHealth / maxhealth);
         NGUITools.SetActive(_bloodBar.gameObject, true);
     }

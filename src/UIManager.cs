@@ -27,7 +27,7 @@ public class UIManager : MonoBehaviour
 
     public static PlayerAttribute[] playerAttribute = new PlayerAttribute[3]; //玩家状态
 
-    public static int[] update_date = new int[] { 500, 1000, 2500, 5000, 10000 };
+    public static int[] update_data = new int[] { 500, 1000, 2500, 5000, 10000 };
 
     public static int[,] tank_data = new int[,] { { 1000, 2000, 5000 }, { 2500, 5000, 8000 }, { 5000, 8000, 10000 } };
     public int TaskType;                //任务类型
@@ -427,7 +427,7 @@ public class UIManager : MonoBehaviour
     }
 
     //游戏任务成功
-    void winTilp()
+    void winTip()
     {
         PlayBackSound(6, false);
         
@@ -793,7 +793,7 @@ public class UIManager : MonoBehaviour
         {
             talkend.SetActive(false);
         }
-        winTilp();
+        winTip();
     }
     /// <summary>
     /// Blows up every on-screen NPC, waits 0.7 s, and then picks the ending. Scene 5 goes to the

@@ -106,7 +106,7 @@ public class UIShow : MonoBehaviour {
 			}
 		}
 		//无人机数据
-		up_assistan_price.text =  ""+UIManager.update_date[Mathf.Min(4, UIManager.assistantLevel[UIManager.currentAssistant])];
+		up_assistan_price.text =  ""+UIManager.update_data[Mathf.Min(4, UIManager.assistantLevel[UIManager.currentAssistant])];
 	}
 	//slide
 
@@ -432,9 +432,9 @@ public class UIShow : MonoBehaviour {
 		// Drone level caps at 5; price is indexed by the current level before the increment.
 		if(UIManager.assistantLevel[UIManager.currentAssistant]<5)
 		{
-			if(UIManager.playCoins>=UIManager.update_date[UIManager.assistantLevel[UIManager.currentAssistant]])
+			if(UIManager.playCoins>=UIManager.update_data[UIManager.assistantLevel[UIManager.currentAssistant]])
 			{
-				UIManager.playCoins -=UIManager.update_date[UIManager.assistantLevel[UIManager.currentAssistant]];
+				UIManager.playCoins -=UIManager.update_data[UIManager.assistantLevel[UIManager.currentAssistant]];
 				UIManager.assistantLevel[UIManager.currentAssistant]++;
 				// Lights the point for the level just reached.
 				assistanPoint[UIManager.assistantLevel[UIManager.currentAssistant]-1].SetActive(true);

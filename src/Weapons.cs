@@ -49,9 +49,9 @@ public class Weapons : MonoBehaviour
     //必杀技发射坐标地点
     public Transform[] skillPos;
     //技能引导导弹射击间隔时间
-    private float guidedTimel;
+    private float leftGuidedTime;
 
-    private float guidedTimer;
+    private float rightGuidedTime;
     //护盾道具
     public GameObject shield;
 
@@ -270,17 +270,17 @@ public class Weapons : MonoBehaviour
     void SendGuided()
     {
         //   火力压制导弹
-        if (Time.time >= guidedTimel)
+        if (Time.time >= leftGuidedTime)
         {
-            guidedTimel = Time.time + 2f;
-            guidedTimer = Time.time + 1f;
+            leftGuidedTime = Time.time + 2f;
+            rightGuidedTime = Time.time + 1f;
             UIManager.PlayMusic(bulletClip[4]);
             ObjectBuffer.InstantiateObject(guide, bulletPos[0].position, bulletPos[0].rotation);
         }
 
-        if (Time.time >= guidedTimer)
+        if (Time.time >= rightGuidedTime)
         {
-            guidedTimer = Time.time + 2f;
+            rightGuidedTime = Time.time + 2f;
             UIManager.PlayMusic(bulletClip[4]);
             ObjectBuffer.InstantiateObject(guide, bulletPos[1].position, bulletPos[1].rotation);
         }

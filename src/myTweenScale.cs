@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class myTweenScale : MonoBehaviour {
 
-	private float float_scale;
+	private float targetScale;
 
 
 	void Start () {
@@ -18,7 +18,7 @@ public class myTweenScale : MonoBehaviour {
 		// Moves a sixth of the remaining gap per second of frame time, so it approaches the target
 		// scale without overshoot.
 		transform.localScale = Vector3.Lerp(transform.localScale, 
-		                                    new Vector3(float_scale, float_scale, float_scale), 
+		                                    new Vector3(targetScale, targetScale, targetScale), 
 		                                    Time.deltaTime*6);
 	}
 
@@ -26,8 +26,8 @@ public class myTweenScale : MonoBehaviour {
 	{
 		// Records the target once, before the first zeroing, so a re-enable partway through keeps
 		// the full scale; it relies on the x scale being uniform.
-		if (float_scale == 0)
-			float_scale = transform.localScale.x;
+		if (targetScale == 0)
+			targetScale = transform.localScale.x;
 		
 		transform.localScale =  Vector3.zero;
 	}

@@ -106,7 +106,7 @@ public class GarageTests : GameTest
         int paid = 0;
         for (int level = 0; level < 6; level++)
         {
-            if (level < 5) paid += UIManager.update_date[level];
+            if (level < 5) paid += UIManager.update_data[level];
             Press(show.gameObject, "UpgradeAssitant");
         }
         Assert.Equal(5, UIManager.assistantLevel[0]);
