@@ -11,7 +11,7 @@ public class TexAnima : MonoBehaviour {
 		_currentIndex = Random.Range(0,9);
 		Vector2 tileSize = new Vector2(0.33f, 0.33f);
 		int tileX = _currentIndex % 3;
-		int tileY = (int)_currentIndex / 3;
+		int tileY = _currentIndex / 3;
 		Vector2 newTexOffset = new Vector2(tileX * tileSize.x, 1.0f - tileSize.y - (tileY * tileSize.y));
 		renderer.material.SetTextureOffset("_MainTex", newTexOffset);
 		renderer.material.SetTextureScale("_MainTex", tileSize);

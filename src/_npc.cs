@@ -335,8 +335,7 @@ public class _npc : MonoBehaviour
 		if(_bloodBar == null)
 		{
 			// Created on first use and then reused. OnDisable and CloseBloodBar only hide it.
-			GameObject g = NGUITools.AddChild( UIManager.UIMANAGER.Bloodshow , bloodBarPrefab); 
-			_bloodBar = g.transform;
+			_bloodBar = NGUITools.AddChild( UIManager.UIMANAGER.Bloodshow , bloodBarPrefab).transform;
 		}
 		_bloodBar.localScale = new Vector3(1f, 0.7f, 1);
 

@@ -86,7 +86,7 @@ public class battery : MonoBehaviour {
 	}
 	void ShowBloodBar(){
 		if(_bloodBar==null){
-			_bloodBar = (NGUITools.AddChild(UIManager.UIMANAGER.Bloodshow,bloodBarPrefab) as GameObject).transform;
+			_bloodBar = NGUITools.AddChild(UIManager.UIMANAGER.Bloodshow,bloodBarPrefab).transform;
 		}
 		_bloodBar.localScale=new Vector3(1f,0.8f,1f);
 		Vector3 screenPos=Camera.main.WorldToScreenPoint(transform.position+Vector3.up*9f);

@@ -19,8 +19,7 @@ public class fps : MonoBehaviour {
 
         // timeleft starts at 0, so the first frame shows a rate from one sample.
         if (timeleft <= 0.0) {
-            float fps = accum / frames;
-            nowframe = fps;
+            nowframe = accum / frames;
 
             timeleft = 0.5f; //幀率刷新時間間隔
             accum = 0.0f;

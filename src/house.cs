@@ -31,7 +31,7 @@ public class house : MonoBehaviour {
 			}
 			// Float division: 30 of 100 gives 0.3, where integer division would give 0.
 			if(currentHealth>0)
-				blood.fillAmount=((float)currentHealth)/((float)maxHealth);
+				blood.fillAmount=(float)currentHealth/maxHealth;
 			else
 				blood.fillAmount=0;
 		}else{

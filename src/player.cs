@@ -63,7 +63,6 @@ public class player : MonoBehaviour
 		}
 		dis = 1000;
 		enemy_near = null;
-		int r = nearCollider.Length;
 		// The radius is 0.5R before the guide is done (guideClick 0) and R after (1). Only layer
 		// 15 is searched.
 		nearCollider = Physics.OverlapSphere(transform.position, (UIManager.guideClick +1) * 0.5f *R, 1 << 15 );
