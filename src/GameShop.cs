@@ -18,16 +18,16 @@ public class GameShop : MonoBehaviour
     public UISprite[] propsAdsorptionLight;
     //等级图标
 	private string[] armorSprite = new string[]{"UI_Shop_Armor01","UI_Shop_Armor02","UI_Shop_Armor03","UI_Shop_Armor04"};
-	private string[] aweaponsSprite = new string[]{"UI_Shop_FirePower01","UI_Shop_FirePower02","UI_Shop_FirePower03","UI_Shop_FirePower04"};
+	private string[] weaponsSprite = new string[]{"UI_Shop_FirePower01","UI_Shop_FirePower02","UI_Shop_FirePower03","UI_Shop_FirePower04"};
     //绿灯图片
-    private string[] armorSprite1 = new string[] { "UI_Shop_Armor01_02", "UI_Shop_Armor02_02", "UI_Shop_Armor03_02", "UI_Shop_Armor04_02" };
-    private string[] aweaponsSprite1 = new string[] { "UI_Shop_FirePower01_02", "UI_Shop_FirePower02_02", "UI_Shop_FirePower03_02", "UI_Shop_FirePower04_02" };
+    private string[] armorGreenSprite = new string[] { "UI_Shop_Armor01_02", "UI_Shop_Armor02_02", "UI_Shop_Armor03_02", "UI_Shop_Armor04_02" };
+    private string[] weaponsGreenSprite = new string[] { "UI_Shop_FirePower01_02", "UI_Shop_FirePower02_02", "UI_Shop_FirePower03_02", "UI_Shop_FirePower04_02" };
     //黄灯图片
-    private string[] armorSprite2 = new string[] { "UI_Armor03_01", "UI_Armor03_02", "UI_Armor03_03", "UI_Armor03_03" };
-    private string[] aweaponsSprite2 = new string[] { "UI_Weapon03_01", "UI_Weapon03_02", "UI_Weapon03_03", "UI_Weapon03_03" };
+    private string[] armorYellowSprite = new string[] { "UI_Armor03_01", "UI_Armor03_02", "UI_Armor03_03", "UI_Armor03_03" };
+    private string[] weaponsYellowSprite = new string[] { "UI_Weapon03_01", "UI_Weapon03_02", "UI_Weapon03_03", "UI_Weapon03_03" };
     //红灯
-    private string[] armorSprite3 = new string[] { "UI_Armor04_01", "UI_Armor04_02", "UI_Armor04_03", "UI_Armor04_03" };
-    private string[] aweaponsSprite3 = new string[] { "UI_Weapon04_01", "UI_Weapon04_02", "UI_Weapon04_03", "UI_Weapon04_03" };
+    private string[] armorRedSprite = new string[] { "UI_Armor04_01", "UI_Armor04_02", "UI_Armor04_03", "UI_Armor04_03" };
+    private string[] weaponsRedSprite = new string[] { "UI_Weapon04_01", "UI_Weapon04_02", "UI_Weapon04_03", "UI_Weapon04_03" };
     /// <summary>
     /// There are ten upgrade prices per stat, 10 to 400 gold, and a trailing 0 for the maxed level,
     /// so level 10 reads as free.

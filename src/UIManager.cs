@@ -337,9 +337,9 @@ public class UIManager : MonoBehaviour
         NGUITools.SetActive(myClick,true);
         // Maps the target's world position through the main camera to the screen, then into the
         // NGUI camera's world space. The marker keeps its own z so its draw depth is unchanged.
-        Vector3 pos1 = Camera.main.WorldToScreenPoint(ob.transform.position);
-        Vector3 world2=UICamera.currentCamera.ScreenToWorldPoint(pos1);
-        myClick.transform.position = new Vector3(world2.x, world2.y, myClick.transform.position.z);
+        Vector3 screenPos = Camera.main.WorldToScreenPoint(ob.transform.position);
+        Vector3 uiPos=UICamera.currentCamera.ScreenToWorldPoint(screenPos);
+        myClick.transform.position = new Vector3(uiPos.x, uiPos.y, myClick.transform.position.z);
     }
     public void closeClockGuide()
     {
