@@ -802,7 +802,7 @@ public class UIManager : MonoBehaviour
     IEnumerator killAll()
     {
         int i = 1;
-        while (i < 50)
+        while (i < NPCManager.SceneNpc.Length)
         {
             if (NPCManager.SceneNpc[i] != null &&  NPCManager.SceneNpc[i].inScreen)
             {
@@ -911,11 +911,11 @@ public class UIManager : MonoBehaviour
     /// </summary>
     public static void SaveData()
     {
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < levelStarNum.Length; i++)
         {
             PlayerPrefs.SetInt("levelStar" + i, levelStarNum[i]);
         }
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < playerAttribute.Length; i++)
         {
             PlayerPrefs.SetInt("ArmorLevel" + i, playerAttribute [i].ArmorLevel);
             PlayerPrefs.SetInt("weaponsLevel" + i, playerAttribute [i].weaponsLevel);
@@ -924,7 +924,7 @@ public class UIManager : MonoBehaviour
             PlayerPrefs.SetInt("turretSpeedLevel" + i, playerAttribute [i].turretSpeedLevel);
             PlayerPrefs.SetInt("propsAdsorptionLevel" + i, playerAttribute [i].propsAdsorptionLevel);
         }
-        for (int i = 0; i < 3; i++) {
+        for (int i = 0; i < assistantLevel.Length; i++) {
             PlayerPrefs.SetInt ("yourassistant" + i, assistantLevel [i]);
         }
         PlayerPrefs.SetInt("tank1", tank_lock[0]);
@@ -958,13 +958,13 @@ public class UIManager : MonoBehaviour
     public static void GetData()
     {
         hasAssistan = PlayerPrefs.GetInt("hasAssistant", 0);
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < levelStarNum.Length; i++)
         {
             levelStarNum[i] = PlayerPrefs.GetInt("levelStar" + i, 0);
         }
         guideClick = PlayerPrefs.GetInt("firstClick", 0);
 
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < playerAttribute.Length; i++)
         {
             playerAttribute [i].ArmorLevel = PlayerPrefs.GetInt("ArmorLevel" + i, 0);
             playerAttribute [i].weaponsLevel = PlayerPrefs.GetInt("weaponsLevel" + i, 0);
@@ -973,7 +973,7 @@ public class UIManager : MonoBehaviour
             playerAttribute [i].turretSpeedLevel = PlayerPrefs.GetInt("turretSpeedLevel" + i, 0);
             playerAttribute [i].propsAdsorptionLevel = PlayerPrefs.GetInt("propsAdsorptionLevel" + i, 0);
         }
-        for (int i = 0; i < 3; i++) {
+        for (int i = 0; i < assistantLevel.Length; i++) {
             assistantLevel [i] = PlayerPrefs.GetInt ("yourassistant" + i, 0);
         }
 
@@ -1043,7 +1043,7 @@ public class UIManager : MonoBehaviour
                     // Medals are rebuilt from scratch as the sum of all ten level star counts, so
                     // they always match the saved stars rather than adding up across wins.
                     playMedal = 0;
-                    for (int i = 0; i < 10; i++)
+                    for (int i = 0; i < levelStarNum.Length; i++)
                     {
                         playMedal += levelStarNum[i];
                     }

@@ -230,22 +230,22 @@ public class Weapons : MonoBehaviour
     IEnumerator SendSkill()
     {
         NPCManager.destroyNPCBullet = true;
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < pos.Length; i++)
         {
             pos[i] = skillPos[i].position;
         }
         // Positions are read before the wait, so the eight fixed missiles land where the skill
         // points were at cast time even if the tank moves.
         yield return new WaitForSeconds(0.03f);
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < pos.Length; i++)
         {
             ObjectBuffer.InstantiateObject(27, pos[i], Quaternion.identity);
             UIManager.PlayMusic(flyboom);
             yield return new WaitForSeconds(0.15f);
         }
 
-        // Slot 0 is skipped, and SceneNpc must hold at least 50 entries.
-        for (int i = 1; i < 50; i++)
+        // Slot 0 is never used, so the scan starts at 1.
+        for (int i = 1; i < NPCManager.SceneNpc.Length; i++)
         {
             if (NPCManager.SceneNpc[i] != null)
             {
